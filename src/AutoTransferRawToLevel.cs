@@ -1,0 +1,972 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using UnityEngine.Advertisements;
+using System.Collections.Generic;
+using System.Linq;
+using System.Collections;
+using System;
+using System.IO;
+using Random=UnityEngine.Random;
+
+public class AutoTransferRawToLevel : MonoBehaviour {
+    public char[] RawData;
+    public int Dimension;
+    public char[,] Position;
+    public Text textMoveCount;
+	public int moveCount=0;
+    public GameObject Component_u;
+    public GameObject Component_d;
+    public GameObject Component_l;
+    public GameObject Component_r;
+    public GameObject Component_U;
+    public GameObject Component_D;
+    public GameObject Component_L;
+    public GameObject Component_R;
+    public GameObject Component_B;
+    public GameObject Component_h;
+    public GameObject Component_v;
+    public GameObject Component_w;
+    public GameObject Component_x;
+    public GameObject Component_y;
+    public GameObject Component_z;
+    public GameObject Component_H;
+    public GameObject Component_V;
+    public GameObject Component_W;
+    public GameObject Component_X;
+    public GameObject Component_Y;
+    public GameObject Component_Z;
+	public string SliderLevelSolution;
+    private GameObject HitObject;
+    public int differenceWithOriginal = 0;
+    public int previousBlankPosition = -1;
+    public string previousMove;
+    private List<String> previousPositionAll;
+    private List<String> previousMoves;
+    public string CurrentAutoSolvingData;
+    public string[] AutoSolvingData;
+    private List<int> blankPositionNextSlideItem;
+    private int blankNumbers;
+    public int LevelCountLevel4 = 1;
+    public int LevelCountLevel5 = 1;
+    public int LevelCountLevel6 = 1;
+    public int LevelCountLevel7 = 1;
+    public int LevelCountLevel8 = 1;
+    public int LevelCountLevel9 = 1;
+    public int LevelCountLevel10 = 1;
+    public int LevelCountLevel11 = 1;
+    public int LevelCountLevel12 = 1;
+    public int LevelCountLevel13 = 1;
+    public int LevelCountLevel14 = 1;
+    public int LevelCountLevel15 = 1;
+    public Text message;
+    public GameObject Hint_u;
+    public GameObject Hint_d;
+    public GameObject Hint_l;
+    public GameObject Hint_r;
+    public GameObject Hint_U;
+    public GameObject Hint_D;
+    public GameObject Hint_L;
+    public GameObject Hint_R;
+    public GameObject Hint_B;
+    public GameObject Hint_h;
+    public GameObject Hint_v;
+    public GameObject Hint_w;
+    public GameObject Hint_x;
+    public GameObject Hint_y;
+    public GameObject Hint_z;
+    public GameObject Hint_H;
+    public GameObject Hint_V;
+    public GameObject Hint_W;
+    public GameObject Hint_X;
+    public GameObject Hint_Y;
+    public GameObject Hint_Z;
+    public Text textManualSelectBlank;
+    public Text textManualSelectItem;
+    public int ManualSelectBlank = -1;
+    public int ManualSelectItem = -1;
+    public GameObject Square;
+    public int SquareCount = 0;
+    public Sprite OriginalSquare;
+    private bool RunRanDomMove = true;
+    public string CurrentAnswerData;
+    public float minSwipeDistY = 50f;
+    public float minSwipeDistX = 50f;
+    private float minBoundaryX;
+    private float maxBoundaryX;
+    private float minBoundaryY;
+    private float maxBoundaryY;
+    private Vector2 startPos;
+    public Text Log1;
+    public Text Log2;
+    private Vector3 mousePos;
+    public char[] AnswerData;
+    public string[] currentAnswerdatabyline;
+    public char[] OriginalLevelData;
+    public string[] leveldatabyline;
+    public string[] currentLeveldatabyline;
+    public string CurrentLevelData;
+    public string CurrentLevelValues;
+    public string CurrentLevelSolution;
+    public int CurrentLevelBestMove;
+    public Vector3 CurrentLevelPlayerOriginalPosition;
+    public float StartPositionX = 0f;
+    public float StartPositionY = 0f;
+    private Camera cam;
+    private Light lit;
+    public Vector3 camPosition = new Vector3(0.0f, 0.0f, -10);
+    public Sprite Check;
+    public Sprite Star;
+    public int LevelCount = 1;
+    public char[] LevelData;
+
+    public AutoTransferRawToLevel() {
+    }
+
+    private void ResetData() {
+    }
+
+    public void SaveLevelData(int levelLength, int fixedItem, int sNum) {
+        using (FileStream fileStream = new FileStream(Application.persistentDataPath + "/Levels_6x6_S" + sNum + ".txt", FileMode.Append, FileAccess.Write))
+        {
+          using (StreamWriter streamWriter = new StreamWriter(fileStream))
+          {
+            streamWriter.WriteLine("Level " + LevelCount + " (Move:" + this.moveCount + ",Length:" + levelLength + ",Fixed:" + fixedItem + ")");
+            streamWriter.WriteLine(this.LevelData);
+            streamWriter.WriteLine(this.AnswerData);
+            streamWriter.WriteLine(this.SliderLevelSolution);
+            streamWriter.WriteLine(this.CurrentLevelData);
+            streamWriter.WriteLine(string.Empty);
+          }
+        }
+    }
+
+    public void Go() {
+      for (int sNum = 0; sNum < 36; ++sNum) {
+        TextAsset textAsset = Resources.Load("RawLevels_6x6_S" + sNum) as TextAsset;
+        this.leveldatabyline = textAsset.text.Split('\n');
+        this.LevelCount = 1;
+        for (int index1 = 0; index1 < this.leveldatabyline.Length; ++index1) {
+          this.CurrentLevelData = this.leveldatabyline[index1];
+          this.moveCount = 0;
+          this.RunRanDomMove = true;
+          this.SliderLevelSolution = string.Empty;
+          this.ManualSelectBlank = -1;
+          this.ManualSelectItem = -1;
+          this.differenceWithOriginal = 0;
+          this.LevelCountLevel4 = 1;
+          this.LevelCountLevel5 = 1;
+          this.LevelCountLevel6 = 1;
+          this.LevelCountLevel7 = 1;
+          this.LevelCountLevel8 = 1;
+          this.LevelCountLevel9 = 1;
+          this.LevelCountLevel10 = 1;
+          this.LevelCountLevel11 = 1;
+          this.LevelCountLevel12 = 1;
+          this.LevelCountLevel13 = 1;
+          this.LevelCountLevel14 = 1;
+          this.LevelCountLevel15 = 1;
+          this.previousBlankPosition = -1;
+          this.previousPositionAll = new List<string>();
+          this.previousMoves = new List<string>();
+          this.Dimension = (int) Mathf.Sqrt((float) this.CurrentLevelData.Length);
+          this.RawData = this.CurrentLevelData.ToCharArray();
+          int num1 = -1;
+          int num2 = -1;
+          this.Position = new char[this.CurrentLevelData.Length, 2];
+          for (int index2 = 0; index2 < this.CurrentLevelData.Length; ++index2) {
+            this.Position[index2, 0] = '#';
+            this.Position[index2, 1] = '#';
+          }
+          bool flag = false;
+          for (int index2 = 65; index2 < 65 + this.CurrentLevelData.Length - 1; ++index2) {
+            for (int index3 = 0; index3 < this.RawData.Length; ++index3) {
+              if ((int) this.RawData[index3] == index2) {
+                num1 = num2;
+                num2 = index3;
+                if (num1 != -1 && num2 != -1) {
+                  if (num2 - num1 == 1) {
+                    this.Position[num1, 1] = 'R';
+                    this.Position[num2, 0] = 'L';
+                  }
+                  else if (num2 - num1 == -1) {
+                    this.Position[num1, 1] = 'L';
+                    this.Position[num2, 0] = 'R';
+                  }
+                  else if (num2 - num1 == this.Dimension) {
+                    this.Position[num1, 1] = 'D';
+                    this.Position[num2, 0] = 'U';
+                  }
+                  else if (num2 - num1 == -this.Dimension) {
+                    this.Position[num1, 1] = 'U';
+                    this.Position[num2, 0] = 'D';
+                  }
+                }
+                flag = true;
+              }
+            }
+            if (!flag)
+              break;
+          }
+          this.LevelData = new char[this.CurrentLevelData.Length];
+          int num3 = 0;
+          for (int index2 = 0; index2 < this.CurrentLevelData.Length; ++index2) {
+            if (this.Position[index2, 0] == '#' && this.Position[index2, 1] == 'U') {
+              this.LevelData[index2] = 'u';
+              ++num3;
+            }
+            else if (this.Position[index2, 0] == '#' && this.Position[index2, 1] == 'D') {
+              this.LevelData[index2] = 'd';
+              ++num3;
+            }
+            else if (this.Position[index2, 0] == '#' && this.Position[index2, 1] == 'L') {
+              this.LevelData[index2] = 'l';
+              ++num3;
+            }
+
+            else if (this.Position[index2, 0] == '#' && this.Position[index2, 1] == 'R') {
+              this.LevelData[index2] = 'r';
+              ++num3;
+            }
+
+            else if (this.Position[index2, 0] == 'U' && this.Position[index2, 1] == '#') {
+              this.LevelData[index2] = 'U';
+              ++num3;
+            }
+            else if (this.Position[index2, 0] == 'D' && this.Position[index2, 1] == '#') {
+              this.LevelData[index2] = 'D';
+              ++num3;
+            }
+            else if (this.Position[index2, 0] == 'L' && this.Position[index2, 1] == '#') {
+              this.LevelData[index2] = 'L';
+              ++num3;
+            }
+
+            else if (this.Position[index2, 0] == 'R' && this.Position[index2, 1] == '#') {
+              this.LevelData[index2] = 'R';
+              ++num3;
+            }
+
+            else if (this.Position[index2, 0] == 'R' && this.Position[index2, 1] == 'L'
+                         || this.Position[index2, 0] == 'L' && this.Position[index2, 1] == 'R') {
+              this.LevelData[index2] = 'H';
+              ++num3;
+            }
+
+            else if (this.Position[index2, 0] == 'U' && this.Position[index2, 1] == 'D'
+                         || this.Position[index2, 0] == 'D' && this.Position[index2, 1] == 'U') {
+              this.LevelData[index2] = 'V';
+              ++num3;
+            }
+
+            else if (this.Position[index2, 0] == 'R' && this.Position[index2, 1] == 'D'
+                         || this.Position[index2, 0] == 'D' && this.Position[index2, 1] == 'R') {
+              this.LevelData[index2] = 'W';
+              ++num3;
+            }
+
+            else if (this.Position[index2, 0] == 'L' && this.Position[index2, 1] == 'D'
+                         || this.Position[index2, 0] == 'D' && this.Position[index2, 1] == 'L') {
+              this.LevelData[index2] = 'X';
+              ++num3;
+            }
+
+            else if (this.Position[index2, 0] == 'R' && this.Position[index2, 1] == 'U'
+                         || this.Position[index2, 0] == 'U' && this.Position[index2, 1] == 'R') {
+              this.LevelData[index2] = 'Y';
+              ++num3;
+            }
+
+            else if (this.Position[index2, 0] == 'L' && this.Position[index2, 1] == 'U'
+                         || this.Position[index2, 0] == 'U' && this.Position[index2, 1] == 'L') {
+              this.LevelData[index2] = 'Z';
+              ++num3;
+            }
+            else
+              this.LevelData[index2] = '#';
+          }
+          int num4 = (this.CurrentLevelData.Length - num3) / 3;
+          if (num4 < 1)
+            num4 = 1;
+          else if (num4 > 4)
+            num4 = 4;
+          this.AnswerData = new char[this.CurrentLevelData.Length];
+          for (int index2 = 0; index2 < this.AnswerData.Length; ++index2)
+            this.AnswerData[index2] = this.LevelData[index2];
+          this.blankPositionNextSlideItem = new List<int>();
+          for (int index2 = 0; index2 < this.LevelData.Length; ++index2) {
+            if (this.LevelData[index2] == '#' && this.checkNextSlideItem(index2))
+              this.blankPositionNextSlideItem.Add(index2);
+          }
+          List<int> intList = new List<int>();
+          for (int index2 = 0; index2 < this.LevelData.Length; ++index2) {
+            if (this.LevelData[index2] == '#' && this.checkNextSlideItem2(index2))
+              intList.Add(index2);
+          }
+          int[] numArray = new int[num4];
+          for (int index2 = 0; index2 < num4; ++index2)
+            numArray[index2] = -1;
+          for (int index2 = 0; index2 < num4; ++index2) {
+            if (index2 > 0) {
+              this.blankPositionNextSlideItem.Remove(numArray[index2 - 1]);
+              intList.Remove(numArray[index2 - 1]);
+            }
+            if (this.blankPositionNextSlideItem.Count > 0)
+              numArray[index2] = this.blankPositionNextSlideItem[Random.Range(0, this.blankPositionNextSlideItem.Count)];
+            else if (intList.Count > 0)
+              numArray[index2] = intList[Random.Range(0, intList.Count)];
+          }
+          for (int index2 = 0; index2 < this.LevelData.Length; ++index2) {
+            if (this.LevelData[index2] == '#') {
+              bool flag2 = false;
+              for (int index3 = 0; index3 < num4; ++index3) {
+                if (numArray[index3] == index2)
+                  flag2 = true;
+              }
+              if (!flag2)
+                this.LevelData[index2] = 'B';
+            }
+          }
+          this.OriginalLevelData = new char[this.LevelData.Length];
+          for (int index2 = 0; index2 < this.OriginalLevelData.Length; ++index2)
+            this.OriginalLevelData[index2] = this.LevelData[index2];
+          this.previousPositionAll.Add(new string(this.LevelData));
+          do {
+            this.RandomMove();
+          }
+          while (this.RunRanDomMove);
+          int fixedItem = this.ChangeSomeObjectsToFixed();
+          if (fixedItem < 6)
+          {
+            this.SaveLevelData(num3, fixedItem, sNum);
+            ++this.LevelCount;
+          }
+        }
+      }
+      Debug.Log("Done!!");
+    }
+
+    public int ChangeSomeObjectsToFixed() {
+        int num = 0;
+        for (int index = 0; index < this.LevelData.Length; ++index) {
+          if ("BHVWXYZ".Contains(this.LevelData[index].ToString()) && this.LevelData[index] == this.OriginalLevelData[index] && (this.NoMoveRecord(index) && "HVWXYZ".Contains(this.LevelData[index].ToString()))) {
+            ++num;
+            this.LevelData[index] =char.ToLower(OriginalLevelData[index]);
+          }
+        }
+        return num;
+    }
+
+    private bool NoMoveRecord(int checkNumber) {
+        this.AutoSolvingData = this.SliderLevelSolution.Substring(0, this.SliderLevelSolution.Length - 1).Split(',');
+        for (int index = this.AutoSolvingData.Length - 1; index > -1; --index) {
+            string autoSolvingData = this.AutoSolvingData[index];
+
+            int ManualSelectBlank = int.Parse(AutoSolvingData[index].Substring(0, AutoSolvingData[index].IndexOf(':')));
+            int ManualSelectItem = int.Parse(AutoSolvingData[index].Substring(AutoSolvingData[index].IndexOf(':') + 1));
+            if(checkNumber == ManualSelectBlank || checkNumber == ManualSelectItem)
+              return false;
+        }
+        return true;
+    }
+
+    private void Start() {
+    }
+
+    public void AutoSolving() {
+        this.AutoSolvingData = this.SliderLevelSolution.Substring(0, this.SliderLevelSolution.Length - 1).Split(',');
+        this.StartCoroutine(this.StartAutoSolving());
+    }
+
+    private IEnumerator StartAutoSolving() {
+        yield return new WaitForSeconds(0.2f);
+        int num = this.AutoSolvingData.Length - 1;
+        while (num > -1) {
+            string slidemove = this.AutoSolvingData[num];
+            int ManualSelectBlank = int.Parse(this.AutoSolvingData[num].Substring(0, this.AutoSolvingData[num].IndexOf(':')));
+            int ManualSelectItem = int.Parse(this.AutoSolvingData[num].Substring(this.AutoSolvingData[num].IndexOf(':') + 1));
+            char moveDirection = 'L';
+            switch (ManualSelectItem - ManualSelectBlank) {
+                case -1:
+                    moveDirection = 'R';
+                    break;
+                case 0:
+                    moveDirection = 'L';
+                    break;
+                case 1:
+                    moveDirection = 'L';
+                    break;
+                case 5:
+                    moveDirection = 'U';
+                    break;
+                case -5:
+                    moveDirection = 'D';
+                    break;
+            }
+            RaycastHit2D hitObj = Physics2D.Raycast(new Vector2((float) (ManualSelectItem % this.Dimension) + this.StartPositionX, this.StartPositionY - (float) (ManualSelectItem / this.Dimension)), new Vector2((float) (ManualSelectItem % this.Dimension) + this.StartPositionX + 0.1f, this.StartPositionY - (float) (ManualSelectItem / this.Dimension)));
+            if (hitObj.collider != null) {
+                switch (moveDirection)
+                {
+                  case 'D':
+                    GameObject.Find(hitObj.collider.name).transform.position += new Vector3(0.0f, -1f, 0.0f);
+                    break;
+                  case 'L':
+                    GameObject.Find(hitObj.collider.name).transform.position += new Vector3(-1f, 0.0f, 0.0f);
+                    break;
+                  case 'R':
+                    GameObject.Find(hitObj.collider.name).transform.position += new Vector3(1f, 0.0f, 0.0f);
+                    break;
+                  case 'U':
+                    GameObject.Find(hitObj.collider.name).transform.position += new Vector3(0.0f, 1f, 0.0f);
+                    break;
+                }
+            }
+            yield return new WaitForSeconds(1f);
+            --num;
+        }
+    }
+
+    public int CheckDifferenceThanOriginal(int checkselectRandomNumber, int checkselectMoveNumber) {
+        if (checkselectMoveNumber < 0 || checkselectMoveNumber > this.CurrentLevelData.Length - 1)
+            return -1;
+        char[] chArray = new char[this.CurrentLevelData.Length];
+        for (int index = 0; index < this.CurrentLevelData.Length; ++index)
+            chArray[index] = this.LevelData[index];
+        chArray[checkselectRandomNumber] = chArray[checkselectMoveNumber];
+        chArray[checkselectMoveNumber] = '#';
+        int num = 0;
+        for (int index = 0; index < this.CurrentLevelData.Length; ++index) {
+            if (chArray[index] != this.OriginalLevelData[index])
+                ++num;
+        }
+        return num;
+    }
+
+    public bool CheckIfInpreviousPositionAll(int checkselectRandomNumber, int checkselectMoveNumber) {
+        char[] chArray = new char[this.CurrentLevelData.Length];
+        for (int index = 0; index < this.CurrentLevelData.Length; ++index)
+            chArray[index] = this.LevelData[index];
+        chArray[checkselectRandomNumber] = chArray[checkselectMoveNumber];
+        chArray[checkselectMoveNumber] = '#';
+        return this.previousPositionAll.Contains(new string(chArray));
+    }
+
+    public bool CheckIfInpreviousMoves(int checkselectRandomNumber, int checkselectMoveNumber)
+    {
+      for (int index = 0; index < this.previousMoves.Count; ++index)
+      {
+        if (this.previousMoves[index] == checkselectRandomNumber.ToString() + ":" + checkselectMoveNumber.ToString())
+          return true;
+      }
+      return false;
+    }
+
+    public void UseLineHint() {
+        this.currentAnswerdatabyline = new string[this.Dimension];
+        for (int index1 = 0; index1 < this.Dimension; ++index1) {
+            string str = string.Empty;
+            for (int index2 = index1 * this.Dimension; index2 < (index1 + 1) * this.Dimension; ++index2) {
+                str += this.AnswerData[index2];
+            }
+            this.currentAnswerdatabyline[index1] = str;
+        }
+
+        this.StartPositionX = -(this.Dimension / 2f) + 0.5f;
+        this.StartPositionY = this.Dimension / 2f - 0.5f;
+        this.minBoundaryX = -(this.Dimension / 2f) + 0.5f;
+        this.maxBoundaryX = -(this.Dimension / 2f) + 0.5f + (this.Dimension - 1);
+        this.maxBoundaryY = this.Dimension / 2f - 0.5f;
+        this.minBoundaryY = this.Dimension / 2f - 0.5f - (this.Dimension - 1);
+        this.SquareCount = 0;
+        for (int index1 = 0; index1 < this.currentAnswerdatabyline.Length; ++index1) {
+            for (int index2 = 0; index2 < this.currentAnswerdatabyline[index1].Length; ++index2) {
+                Vector3 position = new Vector3(this.StartPositionX + (float)index2, this.StartPositionY - (float)index1, -3f);
+                switch (this.currentAnswerdatabyline[index1].Substring(index2, 1)) {
+                    case "#":
+                        break;
+                    case "b":
+                        break;
+                    case "B":
+                        break;
+                    case "u":
+                        GameObject gameObject1 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_u, position, this.transform.rotation);
+                        gameObject1.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "d":
+                        GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_d, position, this.transform.rotation);
+                        gameObject2.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "l":
+                        GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_l, position, this.transform.rotation);
+                        gameObject3.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "r":
+                        GameObject gameObject4 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_r, position, this.transform.rotation);
+                        gameObject4.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "U":
+                        GameObject gameObject5 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_U, position, this.transform.rotation);
+                        gameObject5.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "D":
+                        GameObject gameObject6 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_D, position, this.transform.rotation);
+                        gameObject6.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "L":
+                        GameObject gameObject7 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_L, position, this.transform.rotation);
+                        gameObject7.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "R":
+                        GameObject gameObject8 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_R, position, this.transform.rotation);
+                        gameObject8.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "h":
+                        GameObject gameObject9 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_h, position, this.transform.rotation);
+                        gameObject9.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "v":
+                        GameObject gameObject10 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_v, position, this.transform.rotation);
+                        gameObject10.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "w":
+                        GameObject gameObject11 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_w, position, this.transform.rotation);
+                        gameObject11.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "x":
+                        GameObject gameObject12 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_x, position, this.transform.rotation);
+                        gameObject12.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "y":
+                        GameObject gameObject13 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_y, position, this.transform.rotation);
+                        gameObject13.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "z":
+                        GameObject gameObject14 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_z, position, this.transform.rotation);
+                        gameObject14.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "H":
+                        GameObject gameObject15 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_H, position, this.transform.rotation);
+                        gameObject15.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "V":
+                        GameObject gameObject16 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_V, position, this.transform.rotation);
+                        gameObject16.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "W":
+                        GameObject gameObject17 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_W, position, this.transform.rotation);
+                        gameObject17.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "X":
+                        GameObject gameObject18 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_X, position, this.transform.rotation);
+                        gameObject18.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "Y":
+                        GameObject gameObject19 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_Y, position, this.transform.rotation);
+                        gameObject19.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                    case "Z":
+                        GameObject gameObject20 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_Z, position, this.transform.rotation);
+                        gameObject20.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        break;
+                }
+                this.SquareCount = this.SquareCount + 1;
+            }
+        }
+    }
+
+    public void RandomMove() {
+        List<int> intList1 = new List<int>();
+        for (int index = 0; index < this.LevelData.Length; ++index) {
+            if (this.LevelData[index] == '#' && this.checkNextSlideItem(index))
+                intList1.Add(index);
+        }
+        List<int> intList2 = new List<int>();
+        for (int index = 0; index < this.LevelData.Length; ++index) {
+            if (this.LevelData[index] == '#')
+                intList2.Add(index);
+        }
+        int index1 = -1;
+        if (intList1.Count > 0)
+            index1 = intList1[Random.Range(0, intList1.Count)];
+        else if (intList2.Count > 0)
+            index1 = intList2[Random.Range(0, intList2.Count)];
+        List<int> intList3 = new List<int>();
+        if (this.checkConnected(index1, index1 + 1) && "HVWXYZ".Contains(this.LevelData[index1 + 1].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 + 1) && !this.CheckIfInpreviousPositionAll(index1, index1 + 1)) && this.CheckDifferenceThanOriginal(index1, index1 + 1) >= this.differenceWithOriginal)
+            intList3.Add(index1 + 1);
+        if (this.checkConnected(index1, index1 - 1) && "HVWXYZ".Contains(this.LevelData[index1 - 1].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 - 1) && !this.CheckIfInpreviousPositionAll(index1, index1 - 1)) && this.CheckDifferenceThanOriginal(index1, index1 - 1) >= this.differenceWithOriginal)
+            intList3.Add(index1 - 1);
+        if (this.checkConnected(index1, index1 + this.Dimension) && "HVWXYZ".Contains(this.LevelData[index1 + this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 + this.Dimension) && !this.CheckIfInpreviousPositionAll(index1, index1 + this.Dimension)) && this.CheckDifferenceThanOriginal(index1, index1 + this.Dimension) >= this.differenceWithOriginal)
+            intList3.Add(index1 + this.Dimension);
+        if (this.checkConnected(index1, index1 - this.Dimension) && "HVWXYZ".Contains(this.LevelData[index1 - this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 - this.Dimension) && !this.CheckIfInpreviousPositionAll(index1, index1 - this.Dimension)) && this.CheckDifferenceThanOriginal(index1, index1 - this.Dimension) >= this.differenceWithOriginal)
+            intList3.Add(index1 - this.Dimension);
+        List<int> intList4 = new List<int>();
+        if (this.checkConnected(index1, index1 + 1) && "B".Contains(this.LevelData[index1 + 1].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 + 1) && !this.CheckIfInpreviousPositionAll(index1, index1 + 1)) && this.CheckDifferenceThanOriginal(index1, index1 + 1) >= this.differenceWithOriginal)
+            intList4.Add(index1 + 1);
+        if (this.checkConnected(index1, index1 - 1) && "B".Contains(this.LevelData[index1 - 1].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 - 1) && !this.CheckIfInpreviousPositionAll(index1, index1 - 1)) && this.CheckDifferenceThanOriginal(index1, index1 - 1) >= this.differenceWithOriginal)
+            intList4.Add(index1 - 1);
+        if (this.checkConnected(index1, index1 + this.Dimension) && "B".Contains(this.LevelData[index1 + this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 + this.Dimension) && !this.CheckIfInpreviousPositionAll(index1, index1 + this.Dimension)) && this.CheckDifferenceThanOriginal(index1, index1 + this.Dimension) >= this.differenceWithOriginal)
+            intList4.Add(index1 + this.Dimension);
+        if (this.checkConnected(index1, index1 - this.Dimension) && "B".Contains(this.LevelData[index1 - this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 - this.Dimension) && !this.CheckIfInpreviousPositionAll(index1, index1 - this.Dimension)) && this.CheckDifferenceThanOriginal(index1, index1 - this.Dimension) >= this.differenceWithOriginal)
+            intList4.Add(index1 - this.Dimension);
+        int num1 = -1;
+        if (intList3.Count > 0)
+            num1 = intList3[Random.Range(0, intList3.Count)];
+        else if (intList4.Count > 0)
+            num1 = intList4[Random.Range(0, intList4.Count)];
+        if (num1 != -1) {
+            this.previousBlankPosition = index1;
+            char moveDirection = 'L';
+            this.LevelData[index1] = this.LevelData[num1];
+            this.LevelData[num1] = '#';
+            this.previousPositionAll.Add(new string(this.LevelData));
+            AutoTransferRawToLevel transferRawToLevel = this;
+            string str = transferRawToLevel.SliderLevelSolution + num1 + ":" + index1 + ",";
+            transferRawToLevel.SliderLevelSolution = str;
+            this.previousMoves.Add(num1 + ":" + index1);
+            int num2 = this.CheckDifferenceThanOriginal(index1, num1);
+            if (num2 > this.differenceWithOriginal)
+                this.differenceWithOriginal = num2;
+            switch (num1 - index1) {
+                case -1:
+                    moveDirection = 'R';
+                    break;
+                case 1:
+                    moveDirection = 'L';
+                    break;
+                case 5:
+                    moveDirection = 'U';
+                    break;
+                case -5:
+                    moveDirection = 'D';
+                    break;
+            }
+
+            this.moveCount++;
+            this.textMoveCount.text = "Move: " + this.moveCount;
+        }
+        else
+            this.RunRanDomMove = false;
+    }
+
+    public void ManualMove() {
+      if (this.ManualSelectBlank == -1 || this.ManualSelectItem == -1)
+        return;
+      if (!this.CheckIfInpreviousPositionAll(this.ManualSelectBlank, this.ManualSelectItem) && !this.CheckIfInpreviousMoves(this.ManualSelectBlank, this.ManualSelectItem) && this.CheckDifferenceThanOriginal(this.ManualSelectBlank, this.ManualSelectItem) >= this.differenceWithOriginal) {
+        char moveDirection = 'L';
+        char chr = this.LevelData[this.ManualSelectItem];
+        this.LevelData[this.ManualSelectBlank] = chr;
+        this.LevelData[this.ManualSelectItem] = '#';
+        this.previousPositionAll.Add(new string(this.LevelData));
+        AutoTransferRawToLevel transferRawToLevel = this;
+        string str = transferRawToLevel.SliderLevelSolution + this.ManualSelectItem + ":" + this.ManualSelectBlank + ",";
+        transferRawToLevel.SliderLevelSolution = str;
+        this.previousMoves.Add(this.ManualSelectItem + ":" + this.ManualSelectBlank);
+        int num = this.CheckDifferenceThanOriginal(this.ManualSelectBlank, this.ManualSelectItem);
+        if (num > this.differenceWithOriginal)
+          this.differenceWithOriginal = num;
+        switch (this.ManualSelectItem - this.ManualSelectBlank) {
+          case -1:
+            moveDirection = 'R';
+            break;
+          case 1:
+            moveDirection = 'L';
+            break;
+          case 5:
+            moveDirection = 'U';
+            break;
+          case -5:
+            moveDirection = 'D';
+            break;
+        }
+
+        RaycastHit2D raycastHit2D = Physics2D.Raycast(
+          new Vector2((float) (this.ManualSelectItem % this.Dimension) + this.StartPositionX, this.StartPositionY - (float) (this.ManualSelectItem / this.Dimension)),
+          new Vector2((float) (this.ManualSelectItem % this.Dimension) + this.StartPositionX + 0.1f, StartPositionY - (float) (this.ManualSelectItem / this.Dimension)));
+        if (raycastHit2D.collider != null) {
+          switch (moveDirection) {
+            case 'D':
+              GameObject.Find(raycastHit2D.collider.name).transform.position += new Vector3(0.0f, -1f, 0.0f);
+              break;
+            case 'L':
+              GameObject.Find(raycastHit2D.collider.name).transform.position += new Vector3(-1f, 0.0f, 0.0f);
+              break;
+            case 'R':
+              GameObject.Find(raycastHit2D.collider.name).transform.position += new Vector3(1f, 0.0f, 0.0f);
+              break;
+            case 'U':
+              GameObject.Find(raycastHit2D.collider.name).transform.position += new Vector3(0.0f, 1f, 0.0f);
+              break;
+          }
+        }
+
+        this.moveCount++;
+        this.textMoveCount.text = "Move: " + this.moveCount;
+        this.previousBlankPosition = this.ManualSelectBlank;
+      }
+      this.ManualSelectBlank = -1;
+      this.ManualSelectItem = -1;
+      this.textManualSelectBlank.text = this.ManualSelectBlank.ToString();
+      this.textManualSelectItem.text = this.ManualSelectItem.ToString();
+    }
+
+    public bool checkConnected(int V1, int V2) {
+      if (V2 > this.CurrentLevelData.Length - 1 || V2 < 0)
+        return false;
+      if (V1 / this.Dimension == V2 / this.Dimension) {
+        if (V1 - V2 == 1 || V1 - V2 == -1)
+          return true;
+      }
+      else if (V1 / this.Dimension - V2 / this.Dimension == 1 || V1 / this.Dimension - V2 / this.Dimension == -1) {
+        if (V1 % this.Dimension == V2 % this.Dimension)
+          return true;
+      }
+      return false;
+    }
+
+    public bool checkNextSlideItem(int position) {
+        return this.checkConnected(position, position + 1) && "HVWXYZ".Contains(this.LevelData[position + 1].ToString())
+               || (this.checkConnected(position, position - 1) && "HVWXYZ".Contains(this.LevelData[position - 1].ToString())
+                   || (this.checkConnected(position, position + this.Dimension) && "HVWXYZ".Contains(this.LevelData[position + this.Dimension].ToString())
+                       || this.checkConnected(position, position - this.Dimension) && "HVWXYZ".Contains(this.LevelData[position - this.Dimension].ToString())));
+    }
+
+    public bool checkNextSlideItem2(int position) {
+        return this.checkConnected(position, position + 1) && this.blankPositionNextSlideItem.Contains(position + 1)
+               || (this.checkConnected(position, position - 1) && this.blankPositionNextSlideItem.Contains(position - 1)
+                   || (this.checkConnected(position, position + this.Dimension) && this.blankPositionNextSlideItem.Contains(position + this.Dimension)
+                       || this.checkConnected(position, position - this.Dimension) && this.blankPositionNextSlideItem.Contains(position - this.Dimension)));
+    }
+
+    public void WriteLevelData(char[] leveldata, char[] solutiondata, int LevelLength) {
+        int num = 0;
+        switch (LevelLength)
+        {
+          case 4:
+            num = this.LevelCountLevel4;
+            break;
+          case 5:
+            num = this.LevelCountLevel5;
+            break;
+          case 6:
+            num = this.LevelCountLevel6;
+            break;
+          case 7:
+            num = this.LevelCountLevel7;
+            break;
+          case 8:
+            num = this.LevelCountLevel8;
+            break;
+          case 9:
+            num = this.LevelCountLevel9;
+            break;
+          case 10:
+            num = this.LevelCountLevel10;
+            break;
+          case 11:
+            num = this.LevelCountLevel11;
+            break;
+          case 12:
+            num = this.LevelCountLevel12;
+            break;
+          case 13:
+            num = this.LevelCountLevel13;
+            break;
+          case 14:
+            num = this.LevelCountLevel14;
+            break;
+          case 15:
+            num = this.LevelCountLevel15;
+            break;
+        }
+        using (FileStream fileStream = new FileStream(Application.persistentDataPath + "/PipeLevel" + LevelLength + ".txt", FileMode.Append, FileAccess.Write))
+        {
+          using (StreamWriter streamWriter = new StreamWriter(fileStream))
+          {
+            streamWriter.WriteLine("Level " + num);
+            streamWriter.WriteLine(leveldata);
+            streamWriter.WriteLine(string.Empty);
+            switch (LevelLength)
+            {
+              case 4:
+                ++this.LevelCountLevel4;
+                break;
+              case 5:
+                ++this.LevelCountLevel5;
+                break;
+              case 6:
+                ++this.LevelCountLevel6;
+                break;
+              case 7:
+                ++this.LevelCountLevel7;
+                break;
+              case 8:
+                ++this.LevelCountLevel8;
+                break;
+              case 9:
+                ++this.LevelCountLevel9;
+                break;
+              case 10:
+                ++this.LevelCountLevel10;
+                break;
+              case 11:
+                ++this.LevelCountLevel11;
+                break;
+              case 12:
+                ++this.LevelCountLevel12;
+                break;
+              case 13:
+                ++this.LevelCountLevel13;
+                break;
+              case 14:
+                ++this.LevelCountLevel14;
+                break;
+              case 15:
+                ++this.LevelCountLevel15;
+                break;
+            }
+          }
+        }
+    }
+
+    private void Update() {
+    }
+
+    public void textChange() {
+      this.textManualSelectBlank.text = this.ManualSelectBlank.ToString();
+      this.textManualSelectItem.text = this.ManualSelectItem.ToString();
+      if (this.ManualSelectBlank == -1 || this.ManualSelectItem == -1)
+        return;
+      this.ManualMove();
+    }
+
+    public void CreateLevel() {
+      this.currentLeveldatabyline = new string[this.Dimension];
+      for (int index1 = 0; index1 < this.Dimension; ++index1) {
+        string str = string.Empty;
+        for (int index2 = index1 * this.Dimension; index2 < (index1 + 1) * this.Dimension; ++index2)
+          str += this.LevelData[index2];
+        this.currentLeveldatabyline[index1] = str;
+      }
+
+      this.StartPositionX = -(this.Dimension / 2f) + 0.5f;
+      this.StartPositionY = this.Dimension / 2f - 0.5f;
+      this.minBoundaryX = -(this.Dimension / 2f) + 0.5f;
+      this.maxBoundaryX = -(this.Dimension / 2f) + 0.5f + (this.Dimension - 1);
+      this.maxBoundaryY = this.Dimension / 2f - 0.5f;
+      this.minBoundaryY = this.Dimension / 2f - 0.5f - (this.Dimension - 1);
+      this.SquareCount = 0;
+      Debug.Log("Start X:" + this.StartPositionX);
+      Debug.Log("Start Y:" + this.StartPositionY);
+      for (int index1 = 0; index1 < this.currentLeveldatabyline.Length; ++index1) {
+        for (int index2 = 0; index2 < this.currentLeveldatabyline[index1].Length; ++index2) {
+          Vector3 position1 = new Vector3(this.StartPositionX + (float) index2, this.StartPositionY - (float) index1, -3f);
+          Vector3 position2 = new Vector3(this.StartPositionX + (float) index2, this.StartPositionY - (float) index1, -1f);
+          GameObject gameObject1 = UnityEngine.Object.Instantiate<GameObject>(this.Square, position2, this.transform.rotation);
+          gameObject1.name = "S" + this.SquareCount;
+          switch (this.currentLeveldatabyline[index1].Substring(index2, 1)) {
+            case "#":
+              break;
+            case "b":
+              break;
+            case "u":
+              GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.Component_u, position1, this.transform.rotation);
+              gameObject2.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "d":
+              GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(this.Component_d, position1, this.transform.rotation);
+              gameObject3.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "l":
+              GameObject gameObject4 = UnityEngine.Object.Instantiate<GameObject>(this.Component_l, position1, this.transform.rotation);
+              gameObject4.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "r":
+              GameObject gameObject5 = UnityEngine.Object.Instantiate<GameObject>(this.Component_r, position1, this.transform.rotation);
+              gameObject5.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "U":
+              GameObject gameObject6 = UnityEngine.Object.Instantiate<GameObject>(this.Component_U, position1, this.transform.rotation);
+              gameObject6.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "D":
+              GameObject gameObject7 = UnityEngine.Object.Instantiate<GameObject>(this.Component_D, position1, this.transform.rotation);
+              gameObject7.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "L":
+              GameObject gameObject8 = UnityEngine.Object.Instantiate<GameObject>(this.Component_L, position1, this.transform.rotation);
+              gameObject8.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "R":
+              GameObject gameObject9 = UnityEngine.Object.Instantiate<GameObject>(this.Component_R, position1, this.transform.rotation);
+              gameObject9.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "B":
+              GameObject gameObject10 = UnityEngine.Object.Instantiate<GameObject>(this.Component_B, position1, this.transform.rotation);
+              gameObject10.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "h":
+              GameObject gameObject11 = UnityEngine.Object.Instantiate<GameObject>(this.Component_h, position1, this.transform.rotation);
+              gameObject11.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "v":
+              GameObject gameObject12 = UnityEngine.Object.Instantiate<GameObject>(this.Component_v, position1, this.transform.rotation);
+              gameObject12.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "w":
+              GameObject gameObject13 = UnityEngine.Object.Instantiate<GameObject>(this.Component_w, position1, this.transform.rotation);
+              gameObject13.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "x":
+              GameObject gameObject14 = UnityEngine.Object.Instantiate<GameObject>(this.Component_x, position1, this.transform.rotation);
+              gameObject14.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "y":
+              GameObject gameObject15 = UnityEngine.Object.Instantiate<GameObject>(this.Component_y, position1, this.transform.rotation);
+              gameObject15.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "z":
+              GameObject gameObject16 = UnityEngine.Object.Instantiate<GameObject>(this.Component_z, position1, this.transform.rotation);
+              gameObject16.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "H":
+              GameObject gameObject17 = UnityEngine.Object.Instantiate<GameObject>(this.Component_H, position1, this.transform.rotation);
+              gameObject17.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "V":
+              GameObject gameObject18 = UnityEngine.Object.Instantiate<GameObject>(this.Component_V, position1, this.transform.rotation);
+              gameObject18.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "W":
+              GameObject gameObject19 = UnityEngine.Object.Instantiate<GameObject>(this.Component_W, position1, this.transform.rotation);
+              gameObject19.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "X":
+              GameObject gameObject20 = UnityEngine.Object.Instantiate<GameObject>(this.Component_X, position1, this.transform.rotation);
+              gameObject20.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "Y":
+              GameObject gameObject21 = UnityEngine.Object.Instantiate<GameObject>(this.Component_Y, position1, this.transform.rotation);
+              gameObject21.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+            case "Z":
+              GameObject gameObject22 = UnityEngine.Object.Instantiate<GameObject>(this.Component_Z, position1, this.transform.rotation);
+              gameObject22.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              break;
+          }
+          this.SquareCount = this.SquareCount + 1;
+        }
+      }
+
+      this.cam = GameObject.Find("Main Camera").GetComponent<Camera>();
+      if ((float) Screen.height / (float) Screen.width >= 1.55f) {
+        this.cam.orthographicSize =(float)(this.Dimension * Screen.height) / (float)(Screen.width * 2);
+      }
+      else
+        this.cam.orthographicSize = (float) (this.Dimension * 0.95);
+    }
+
+    public void Next() {
+      Settings.control.PipeLevel = Settings.control.PipeLevel + 1;
+      SceneManager.LoadScene("TransferRawToLevel");
+    }
+}
