@@ -83,6 +83,7 @@ public class AutoGenerateLevel : MonoBehaviour
             if (!CheckIsGoodLevel(CurrentLevelData)) Debug.Log("Level " + i + " : Bad");
         }
         Debug.Log("Done!!");
+        StartCoroutine(GenLevels());
     }
 
     // Update is called once per frame

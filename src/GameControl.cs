@@ -941,22 +941,22 @@ public class GameControl : MonoBehaviour {
 	public void checkLevelCompleted() {
 		switch ( Settings.control.SelectedPack ) {
 			case 1:
-				Settings.control.LevelDataPractice[Settings.control.SelectedLevel] = 1;
+				Settings.control.LevelDataPractice[Settings.control.SelectedLevel-1] = 1;
 				break;
 			case 2:
-				Settings.control.LevelDataEntrance[Settings.control.SelectedLevel] = 1;
+				Settings.control.LevelDataEntrance[Settings.control.SelectedLevel-1] = 1;
 				break;
 			case 3:
-				Settings.control.LevelDataEasy[Settings.control.SelectedLevel] = 1;
+				Settings.control.LevelDataEasy[Settings.control.SelectedLevel-1] = 1;
 				break;
 			case 4:
-				Settings.control.LevelDataMedium[Settings.control.SelectedLevel] = 1;
+				Settings.control.LevelDataMedium[Settings.control.SelectedLevel-1] = 1;
 				break;
 			case 5:
-				Settings.control.LevelDataHard[Settings.control.SelectedLevel] = 1;
+				Settings.control.LevelDataHard[Settings.control.SelectedLevel-1] = 1;
 				break;
 			case 6:
-				Settings.control.LevelDataExtreme[Settings.control.SelectedLevel] = 1;
+				Settings.control.LevelDataExtreme[Settings.control.SelectedLevel-1] = 1;
 				break;
 		}
 		Settings.control.Save();

@@ -17,6 +17,7 @@ public class SelectLevel : MonoBehaviour {
         // Use this for initialization
         void Start () {
         totalPages = 4;
+        showLevels();
 
     }
 	

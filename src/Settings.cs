@@ -1,4 +1,5 @@
 using UnityEngine;
+using admob;
 
 [System.Serializable]
 public class Settings : MonoBehaviour {
@@ -19,6 +20,7 @@ public class Settings : MonoBehaviour {
 	public int SelectedPack;
 	public int SelectedLevel;
 	public int SelectedSkin;
+	public int PipeLevel;
 
 	// Player Settings (sound);
 	public bool IsSoundEnable = true;
@@ -28,33 +30,35 @@ public class Settings : MonoBehaviour {
 		if (control == null)
 		{
 			control = this;
+			DontDestroyOnLoad(gameObject);
+			Load();
 		} else if (control != this) {
 			Destroy(gameObject);
 		}
 	}
 
 	public void Load() {				
-        for (int i=1; i < 301; i++ ) {
+        for (int i=0; i < 300; i++ ) {
 			LevelDataPractice[i] = PlayerPrefs.GetInt ("PrefPractice" + i);
         }
 
-        for (int i=1; i < 301; i++ ) {
+        for (int i=0; i < 300; i++ ) {
 			LevelDataEntrance[i] = PlayerPrefs.GetInt ("PrefEntrance" + i);
         }
 
-		for (int i=1; i < 301; i++ ) {
+		for (int i=0; i < 300; i++ ) {
 			LevelDataEasy[i] = PlayerPrefs.GetInt ("PrefEasy" + i);
         }
 
-		for (int i=1; i < 301; i++ ) {
+		for (int i=0; i < 300; i++ ) {
 			LevelDataMedium[i] = PlayerPrefs.GetInt ("PrefMedium" + i);
         }
 
-		for (int i=1; i < 301; i++ ) {
+		for (int i=0; i < 300; i++ ) {
 			LevelDataHard[i] = PlayerPrefs.GetInt ("PrefHard" + i);
         }
 
-		for (int i=1; i < 301; i++ ) {
+		for (int i=0; i < 300; i++ ) {
 			LevelDataExtreme[i] = PlayerPrefs.GetInt("PrefExtreme" + i);
         }
 		SelectedPack = (PlayerPrefs.GetInt("SelectedPack"));
@@ -68,27 +72,27 @@ public class Settings : MonoBehaviour {
     }
 
 	public void Save() {
-		for (int i=1; i < 301; i++ ) {
+		for (int i=0; i < 300; i++ ) {
 			PlayerPrefs.SetInt ("PrefPractice" + i , LevelDataPractice[i] );
 		}
 
-		for (int i=1; i < 301; i++ ) {
+		for (int i=0; i < 300; i++ ) {
 			PlayerPrefs.SetInt ("PrefEntrance" + i , LevelDataEntrance[i] );
 		}
 		
-		for (int i=1; i < 301; i++ ) {
+		for (int i=0; i < 300; i++ ) {
 			PlayerPrefs.SetInt ("PrefEasy" + i , LevelDataEasy[i] );
 		}
 		
-		for (int i=1; i < 301; i++ ) {
+		for (int i=0; i < 300; i++ ) {
 			PlayerPrefs.SetInt ("PrefMedium" + i , LevelDataMedium[i] );
 		}
 		
-		for (int i=1; i < 301; i++ ) {
+		for (int i=0; i < 300; i++ ) {
 			PlayerPrefs.SetInt ("PrefHard" + i , LevelDataHard[i] );
 		}
 		
-		for (int i=1; i < 301; i++ ) {
+		for (int i=0; i < 300; i++ ) {
 			PlayerPrefs.SetInt ( "PrefExtreme" + i , LevelDataExtreme[i] );
 		}
 
@@ -101,6 +105,14 @@ public class Settings : MonoBehaviour {
 		 PlayerPrefs.SetInt("IsSoundMute" , BoolToInt(IsSoundMute));
 		 PlayerPrefs.SetString("isFromGame" , isFromGame.ToString());
 
+	}
+
+	public void ShowBannerAD() {
+		Admob.Instance().showBannerRelative(AdSize.SmartBanner, AdPosition.BOTTOM_CENTER, 0, "defaultBanner");
+	}
+
+	public void RemoveBannerAD() {
+		Admob.Instance().removeBanner("defaultBanner");
 	}
 
 	int BoolToInt(bool boolean) {

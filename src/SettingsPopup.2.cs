@@ -1,20 +1,10 @@
 /*
- * Shows or hides the GameObject it is attached to: Open and Close set that object's state
- * directly, while checkEnable flips its current activeSelf state.
+ * The rest of SettingsPopup (Open and Close are in SettingsPopup.cs): checkEnable flips the
+ * activeSelf state of the GameObject it is attached to.
  */
 using UnityEngine;
 
-public class SettingsPopup : MonoBehaviour {
-    public void Open()
-    {
-        gameObject.SetActive(true);
-    }
-
-    public void Close()
-    {
-        gameObject.SetActive(false);
-    }
-
+public partial class SettingsPopup : MonoBehaviour {
     public void checkEnable()
     {
         if (this.gameObject.activeSelf)

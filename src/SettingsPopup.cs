@@ -2,13 +2,14 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
 
-public class SettingsPopup : MonoBehaviour {
+public partial class SettingsPopup : MonoBehaviour {
 
 	public void Close( )
 	{   
 		GameObject root = gameObject.transform.parent.gameObject;
 
-		GameControl.control.StartControl();
+		if (GameControl.control != null)
+			GameControl.control.StartControl();
 		root.SetActive(false);
 	}
 
@@ -16,7 +17,8 @@ public class SettingsPopup : MonoBehaviour {
 	{   
 		GameObject root = gameObject.transform.parent.gameObject;
 
-		GameControl.control.StopControl();
+		if (GameControl.control != null)
+			GameControl.control.StopControl();
 		root.SetActive(true);
 	}
 }

@@ -415,6 +415,9 @@ public class StartControl : MonoBehaviour {
     }
 
     public void StartLevel(int levelnumber){
+        Settings.control.SelectedLevel = levelnumber;
+        StatusBar.SetActive (true);
+        StartCoroutine (LoadALevel ());
     }
 
     IEnumerator LoadALevel ()
