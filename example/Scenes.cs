@@ -41,6 +41,9 @@ public static partial class Scenes
 		Base(new Vector3(0, 0, -10), Quaternion.identity);
 		T script = new GameObject(typeof(T).Name).AddComponent<T>();
 		Wire(script, prefabs, hidden, selfFilled);
+		GameObject bar = GameObject.Find("StatusPrecess");
+		if (bar != null)
+			bar.AddComponent<RectTransform>();
 		return script;
 	}
 
@@ -98,7 +101,6 @@ public static partial class Scenes
 	{
 		StartControl start = Script<StartControl>(hidden: new[] { "StatusBar" });
 		Object("Firework").AddComponent<ParticleSystemRenderer>();
-		GameObject.Find("StatusPrecess").AddComponent<RectTransform>();
 		for (int i = 1; i <= 300; i++)
 		{
 			GameObject level = Object("Level (" + i + ")", start.SelectLevelUI.transform);
@@ -120,7 +122,6 @@ public static partial class Scenes
 		string[] prefabs = { "Component_Dot", "Component_Start1", "Component_Start2", "Component_Start3", "Component_Start4", "Component_Start5",
 			"Component_Start6", "Component_Start7", "Anim_1", "Anim_2", "Anim_3", "Anim_4", "Anim_5", "Anim_6", "Anim_7", "Firework", "Line" };
 		GameControl game = Script<GameControl>(prefabs, new[] { "Msg_LevelCompleted", "StatusBar" }, new[] { "linerender" });
-		GameObject.Find("StatusPrecess").AddComponent<RectTransform>();
 		game.LevelCompleteTitle.AddComponent<Image>();
 		game.AutoSolvingImage.AddComponent<Image>();
 		Touchable(game.Component_Dot, "dot");

@@ -159,6 +159,14 @@ namespace UnityEngine
 		/* One frame: Start, Update, coroutines, destroys, scene loads; then game time moves on. */
 		public static void Frame()
 		{
+			AsyncOperation load = pendingAsync;
+			if (load != null && (load.progress = Math.Min(0.9f, load.progress + 0.45f)) >= 0.9f)
+			{
+				pendingLoad = load.scene;
+				load.progress = 1f;
+				load.isDone = true;
+				pendingAsync = null;
+			}
 			List<Behaviour> behaviours = Objects.SelectMany(g => g.components).OfType<Behaviour>().ToList();
 			foreach (Behaviour b in behaviours)
 			{
@@ -181,17 +189,6 @@ namespace UnityEngine
 			}
 			coroutines.RemoveAll(c => c.done);
 			DestroyQueued();
-			if (pendingAsync != null)
-			{
-				pendingAsync.progress = Math.Min(0.9f, pendingAsync.progress + 0.45f);
-				if (pendingAsync.progress >= 0.9f)
-				{
-					pendingLoad = pendingAsync.scene;
-					pendingAsync.progress = 1f;
-					pendingAsync.isDone = true;
-					pendingAsync = null;
-				}
-			}
 			if (pendingLoad != null)
 				LoadScene(pendingLoad);
 			PlayerPrefs.Save();
@@ -233,6 +230,7 @@ namespace UnityEngine
 			if (!Scenes.TryGetValue(name, out Action build))
 				throw new ArgumentException("No scene named " + name);
 			pendingLoad = null;
+			pendingAsync = null;
 			DestroyQueued();
 			foreach (GameObject go in objects.Where(g => g.transform.parentValue == null && !g.kept).ToList())
 				MarkDestroyed(go);

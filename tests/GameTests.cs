@@ -102,7 +102,7 @@ public class GameTests : HostTest
 		Start("Start", "frame", "call StartControl.GoToSelectLevel 2", "call StartControl.StartLevel 7");
 		Assert.True(GameObject.Find("StatusBar").activeSelf);
 		Assert.True(Get<RectTransform>("StatusPrecess").sizeDelta.x > 0);
-		Run("frame 3");
+		Run("frame 2");
 		Assert.Equal("Game3D", SceneManager.GetActiveScene().name);
 		Assert.Equal("L7", Text("Titletext"));
 		Assert.Equal("6 X 6", Text("Dimensiontext"));
@@ -207,6 +207,7 @@ public class GameTests : HostTest
 		Settings.control.hints = 1;
 		Run("call GameControl.AutoSolvingCheck");
 		Assert.True(Shown(GameControl.control.Msg_AutoSolving));
+		GameControl.control.Msg_AutoSolving.Close();
 		Run("call GameControl.AutoSolving", "wait 1");
 		Assert.Equal(0, Settings.control.hints);
 		Assert.Equal(1, Settings.control.LevelDataEasy[3]);
@@ -216,13 +217,15 @@ public class GameTests : HostTest
 	[Fact]
 	public void NavigationMovesBetweenLevelsAndBackToTheGrid()
 	{
-		Play(4, 10, "call GameControl.NextLevel", "frame");
-		Assert.Equal("L11", Text("Titletext"));
-		Run("call GameControl.PreviousLevel", "frame", "call GameControl.PreviousLevel", "frame");
-		Assert.Equal("L9", Text("Titletext"));
-		Run("call GameControl.NextLevelCompleted", "frame");
+		Play(4, 9, "call GameControl.NextLevelCompleted", "frame");
 		Assert.Equal("L10", Text("Titletext"));
+		Assert.DoesNotContain("[admob] shows interstitial", Log.ToString());
+		Run("call GameControl.NextLevelCompleted", "frame");
+		Assert.Equal("L11", Text("Titletext"));
 		Assert.Contains("[admob] shows interstitial", Log.ToString());
+		Run("call GameControl.PreviousLevel", "frame", "call GameControl.NextLevel", "frame");
+		Assert.Equal("L11", Text("Titletext"));
+		Run("call GameControl.PreviousLevel", "frame");
 		Run(Solution(4, 10, 3), "call GameControl.resetLevel", "call GameControl.Undo", "call GameControl.Restart", "frame");
 		Assert.Equal(Level(4, 10).Count(c => c != '#') - 1, GameObject.FindGameObjectsWithTag("dot").Length);
 		Run("call GameControl.Back", "frame 3");
