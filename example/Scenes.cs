@@ -69,7 +69,7 @@ public static partial class Scenes
 			if (t.IsValueType || f.GetValue(script) != null || (selfFilled != null && selfFilled.Contains(n)))
 				continue;
 			object value;
-			if (t.IsArray)
+			if (t.IsArray && t.GetArrayRank() == 1)
 				value = Array.CreateInstance(t.GetElementType(), 0);
 			else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) || t == typeof(string))
 				value = t == typeof(string) ? "" : Activator.CreateInstance(t);

@@ -122,6 +122,7 @@ namespace UnityEngine
 
 		static void Step(Coroutine c)
 		{
+			c.frame = FrameCount;
 			try
 			{
 				if (!c.routine.MoveNext())
@@ -184,7 +185,7 @@ namespace UnityEngine
 			{
 				if (!Live(c.owner) || !c.owner.gameObject.activeInHierarchy)
 					c.done = true;
-				else if (Ready(c))
+				else if (c.frame < FrameCount && Ready(c))
 					Step(c);
 			}
 			coroutines.RemoveAll(c => c.done);
@@ -261,6 +262,7 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal object wait;
 		internal double resumeAt;
+		internal int frame;
 		internal bool done;
 	}
 
