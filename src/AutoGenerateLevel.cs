@@ -457,6 +457,7 @@ public class AutoGenerateLevel : MonoBehaviour
         string[] Colors = new string[] { "A", "a", "B", "b", "C", "c" };
         // Numbers written levels 1, 2, 3 in the order they are found.
         int levelnumber = 0;
+        Dimension = 4;
         for (int place1 = 0; place1 < Colors.Length; place1++)
         {
             Debug.Log("Place 1:" + place1);

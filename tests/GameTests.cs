@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -24,6 +25,22 @@ public class GameTests : HostTest
 		int d = (int)Math.Sqrt(data.Length);
 		return "drag" + string.Concat(data.Where(c => c != '#').OrderBy(c => c).Take(dots).Select(c => data.IndexOf(c))
 			.Select(i => FormattableString.Invariant($" {i % d - d / 2f + 0.5f} {d / 2f - 0.5f - i / d}")));
+	}
+
+	[Fact]
+	public void TouchingADotOnTheLineCutsItBack()
+	{
+		Play(1, 5, "touch 9 9");
+		Assert.Null(GameControl.control.linerender);
+		string[] dots = Solution(1, 5, 3).Substring(5).Split(' ');
+		string a = dots[0] + " " + dots[1], b = dots[2] + " " + dots[3], c = dots[4] + " " + dots[5];
+		Run("drag " + a + " " + b + " " + c + " " + b);
+		Assert.Equal(2, GameControl.control.linerender.numPositions);
+		Vector3 cWorld = new Vector3(float.Parse(dots[4], CultureInfo.InvariantCulture), float.Parse(dots[5], CultureInfo.InvariantCulture), 0);
+		Assert.Equal("blankDotImage", GameObject.Find("Dot" + GameControl.control.GetNumberByposition(cWorld)).GetComponent<SpriteRenderer>().sprite.name);
+		Run("click " + a);
+		Assert.Equal(1, GameControl.control.linerender.numPositions);
+		Assert.Null(GameObject.Find("Msg_LevelCompleted"));
 	}
 
 	void Play(int pack, int level, params string[] commands)
