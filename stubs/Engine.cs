@@ -23,8 +23,8 @@ namespace UnityEngine
 		internal static string activeScene = "";
 		internal static string pendingLoad;
 		internal static AsyncOperation pendingAsync;
-		public static int FrameCount { get; private set; }
-		public static double Time => FrameCount * (double)FrameTime;
+		internal static int FrameCount { get; private set; }
+		internal static double Time => FrameCount * (double)FrameTime;
 
 		/* The active objects of the scene, in the order they were made. */
 		public static IEnumerable<GameObject> Objects => objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList();

@@ -48,7 +48,7 @@ namespace UnityEngine
 	{
 		public bool orthographic = true;
 		public float orthographicSize = 5;
-		public float fieldOfView = 60;
+		internal float fieldOfView = 60;
 
 		public static Camera main => Engine.Objects.Where(g => g.tag == "MainCamera")
 			.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
@@ -114,7 +114,6 @@ namespace UnityEngine
 	{
 		public Collider2D collider { get; internal set; }
 		public Transform transform => collider == null ? null : collider.transform;
-		public Vector2 point { get; internal set; }
 	}
 
 	public static class Physics
@@ -175,7 +174,7 @@ namespace UnityEngine
 			BoxCollider2D inside = boxes.Where(b => Physics.Enter(origin, Vector3.zero, (Vector2)b.transform.position, b.size) == 0)
 				.OrderBy(b => Vector3.Dot(b.transform.position - from, forward)).FirstOrDefault();
 			if (inside != null)
-				return new RaycastHit2D { collider = inside, point = origin };
+				return new RaycastHit2D { collider = inside };
 			if (direction == Vector2.zero)
 				return new RaycastHit2D();
 			Vector3 dir = ((Vector3)direction).normalized;
@@ -190,7 +189,7 @@ namespace UnityEngine
 					first = b;
 				}
 			}
-			return first == null ? new RaycastHit2D() : new RaycastHit2D { collider = first, point = (Vector2)((Vector3)origin + dir * best) };
+			return first == null ? new RaycastHit2D() : new RaycastHit2D { collider = first };
 		}
 	}
 }

@@ -63,7 +63,6 @@ namespace UnityEngine
 		internal bool inScene;
 		public string tag = "Untagged";
 		public Transform transform => (Transform)components[0];
-		public GameObject gameObject => this;
 
 		/* Creates an object in the loaded scene, as Unity does. */
 		public GameObject(string name) : this(name, true) { }
@@ -141,7 +140,6 @@ namespace UnityEngine
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 	}
 

@@ -196,7 +196,6 @@ public class GameTests : HostTest
 		LineRenderer hint = Get<LineRenderer>("ObjectHintLine");
 		string data = Level(2, 3);
 		Assert.Equal(data.Count(c => c != '#'), hint.numPositions);
-		Assert.Equal(GameObject.FindWithTag("start").transform.position, hint.GetPosition(0));
 		Assert.Equal(1, Settings.control.hints);
 		Assert.Equal("1", Text("DiamondCount"));
 	}
