@@ -482,8 +482,8 @@ public class AutoGenerateLevel : MonoBehaviour
                                     Debug.Log("Place 5:" + place5);
                                     if (CheckEndPointNumbers(Colors[place1] + Colors[place2] + Colors[place3] + Colors[place4] + Colors[place5]))
                                     {
-                                        // With Dimension 4, which CheckIsGoodLevel sets from a
-                                        // 16-character string, CheckIsLock(4, ...) tests cell 0
+                                        // With Dimension 4, set at the start of GenLevels,
+                                        // CheckIsLock(4, ...) tests cell 0
                                         // and CheckIsLock(14, ...) tests cell 10.
                                         if (!CheckIsLock(4, Colors[place1] + Colors[place2] + Colors[place3] + Colors[place4] + Colors[place5]))
                                         {
