@@ -6,7 +6,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -49,8 +48,6 @@ public static class Host
 					Frames((int)Math.Round(numbers[0] / Engine.FrameTime));
 					return;
 				case "click":
-					Pointer(numbers, false);
-					return;
 				case "drag":
 					Pointer(numbers, false);
 					return;
@@ -58,11 +55,11 @@ public static class Host
 					Pointer(numbers, true);
 					return;
 				case "show":
-					Show(Console.Out);
+					Show();
 					return;
 			}
 		}
-		catch (FormatException)
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
 		{
 		}
 		if (words[0] == "call" && words.Length >= 2)
@@ -81,7 +78,7 @@ public static class Host
 	}
 
 	/* A world point of the plane through the origin that faces the camera, on the screen. */
-	static Vector3 Screen(float x, float y)
+	static Vector3 ScreenPoint(float x, float y)
 	{
 		Camera cam = Camera.main;
 		Vector3 world = cam.transform.rotation * new Vector3(x, y, 0);
@@ -95,7 +92,7 @@ public static class Host
 			throw new FormatException();
 		List<Vector3> points = new List<Vector3>();
 		for (int i = 0; i < xy.Length; i += 2)
-			points.Add(Screen(xy[i], xy[i + 1]));
+			points.Add(ScreenPoint(xy[i], xy[i + 1]));
 		if (touch)
 		{
 			Step(points[0], TouchPhase.Began);
@@ -147,7 +144,7 @@ public static class Host
 		Frames(1);
 	}
 
-	public static void Show(TextWriter output)
+	static void Show()
 	{
 		foreach (GameObject g in Engine.Objects)
 		{
@@ -167,7 +164,7 @@ public static class Host
 				if (c is Renderer r && r.materialName != null)
 					line += " material=" + r.materialName;
 			}
-			output.WriteLine(line);
+			Console.WriteLine(line);
 		}
 	}
 }

@@ -47,8 +47,16 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		readonly List<Vector3> positions = new List<Vector3>();
+		List<Vector3> positions = new List<Vector3>();
 		public Color startColor, endColor;
+
+		/* A copy has positions of its own. */
+		internal override Object Copy()
+		{
+			LineRenderer copy = (LineRenderer)base.Copy();
+			copy.positions = new List<Vector3>(positions);
+			return copy;
+		}
 
 		public int numPositions
 		{

@@ -14,7 +14,7 @@ namespace UnityEngine
 
 		public virtual string name { get; set; }
 
-		internal Object Copy() => (Object)MemberwiseClone();
+		internal virtual Object Copy() => (Object)MemberwiseClone();
 
 		public static bool operator ==(Object a, Object b)
 		{

@@ -196,6 +196,10 @@ public class GameTests : HostTest
 		LineRenderer hint = Get<LineRenderer>("ObjectHintLine");
 		string data = Level(2, 3);
 		Assert.Equal(data.Count(c => c != '#'), hint.numPositions);
+		GameControl.control.Msg_UseHints.Close();
+		Run(Solution(2, 3, 2));
+		Assert.Equal(2, GameControl.control.linerender.numPositions);
+		Assert.Equal(data.Count(c => c != '#'), hint.numPositions);
 		Assert.Equal(1, Settings.control.hints);
 		Assert.Equal("1", Text("DiamondCount"));
 	}
