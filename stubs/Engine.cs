@@ -19,6 +19,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		internal static bool loading;
 		internal static string activeScene = "";
 		internal static string pendingLoad;
@@ -90,25 +91,26 @@ namespace UnityEngine
 				Call(b, "OnEnable");
 		}
 
+		/* Calls a message method such as Update, looked up once per type. */
 		static object Call(Behaviour b, string message)
 		{
-			for (Type t = b.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+			if (!messages.TryGetValue((b.GetType(), message), out MethodInfo m))
 			{
-				MethodInfo m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				if (m != null)
-				{
-					try
-					{
-						return m.Invoke(b, null);
-					}
-					catch (TargetInvocationException e)
-					{
-						Debug.LogError(e.InnerException);
-						return null;
-					}
-				}
+				for (Type t = b.GetType(); m == null && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+					m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				messages[(b.GetType(), message)] = m;
 			}
-			return null;
+			if (m == null)
+				return null;
+			try
+			{
+				return m.Invoke(b, null);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogError(e.InnerException);
+				return null;
+			}
 		}
 
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)

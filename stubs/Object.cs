@@ -28,12 +28,12 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject copy = Engine.Clone(original as GameObject ?? ((Component)(Object)original).gameObject, null);
+			GameObject copy = Engine.Clone((GameObject)(Object)original, null);
 			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Engine.Add(copy);
-			return original is GameObject ? (T)(Object)copy : (T)(Object)copy.GetComponent(original.GetType());
+			return (T)(Object)copy;
 		}
 
 		public static void Destroy(Object o)
