@@ -49,8 +49,6 @@ public class GameTests : HostTest
 		Run(commands);
 	}
 
-	static bool Shown(SettingsPopup popup) => popup.transform.parent.gameObject.activeSelf;
-
 	[Fact]
 	public void StartScreenShowsStartUIAndGridWhenComingBackFromAGame()
 	{

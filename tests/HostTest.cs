@@ -40,6 +40,7 @@ public abstract class HostTest : IDisposable
 
 	protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
 	protected static string Text(string name) => Get<UnityEngine.UI.Text>(name).text;
+	protected static bool Shown(SettingsPopup popup) => popup.transform.parent.gameObject.activeSelf;
 
 	public void Dispose()
 	{

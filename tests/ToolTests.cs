@@ -24,7 +24,7 @@ public class ToolTests : HostTest
 		Assert.StartsWith("lines:1/1", Text("Linestext"));
 		Assert.Equal(15, GameObject.FindGameObjectsWithTag("yellow").Length);
 		Assert.StartsWith("D,d,d,d,d,", Text("gameDatatext"));
-		Assert.True(Create.control.LevelCompleted.transform.parent.gameObject.activeSelf);
+		Assert.True(Shown(Create.control.LevelCompleted));
 		Run("call Create.WriteFile2");
 		Assert.Contains("\nLevel \nDdddddddddddDddd\n", Written("RollTheBall_Andromeda.data"));
 		Assert.Contains("Solution ", Written("RollTheBall_Andromeda.data"));
@@ -42,7 +42,7 @@ public class ToolTests : HostTest
 		Assert.StartsWith("lines:3/5", Text("Linestext"));
 		Run("touch -2 -1 -2 -2 -1 -2 0 -2", "touch -1 -1 0 -1 1 -1 1 -2 2 -2");
 		Assert.Equal("5", Text("checkCompltetdtext"));
-		Assert.True(CreateLevels.control.LevelCompleted.transform.parent.gameObject.activeSelf);
+		Assert.True(Shown(CreateLevels.control.LevelCompleted));
 		Run("call CreateLevels.NextLevel", "frame", "call CreateLevels.PreviousLevel", "frame", "call CreateLevels.PreviousLevel", "frame");
 		Assert.Equal("Level 1", Text("Titletext"));
 		Assert.Empty(GameObject.FindGameObjectsWithTag("blue"));
