@@ -30,7 +30,7 @@ public static class Host
 		return 0;
 	}
 
-	/* Runs one command: frame, wait, click, drag, touch, call or show. */
+	/* Runs one command: frame, wait, click, drag, touch, call, toggle or show. */
 	public static void Run(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -63,7 +63,9 @@ public static class Host
 		{
 		}
 		if (words[0] == "call" && words.Length >= 2)
-			Call(words[1], words.Length > 2 ? words[2] : null);
+			Call(words[1], words.Skip(2).ToArray());
+		else if (words[0] == "toggle" && words.Length == 2)
+			Flip(words[1]);
 		else
 			Console.Error.WriteLine("unknown command: " + line);
 	}
@@ -120,27 +122,67 @@ public static class Host
 		Engine.Frame();
 	}
 
-	/* Calls a public method of the first such component in the scene, as a button would, then runs a frame. */
-	static void Call(string target, string argument)
+	/*
+	 * Calls a public method of the first such component in the scene, one on an active object first, as a
+	 * button would: the method of that name with one parameter a word, each word turned into its type. A
+	 * value returned is printed. Then runs a frame.
+	 */
+	static void Call(string target, string[] words)
 	{
 		int dot = target.LastIndexOf('.');
 		string typeName = dot < 0 ? target : target.Substring(0, dot);
-		Component component = Engine.SceneObjects.SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == typeName);
+		Component component = Engine.SceneObjects.SelectMany(g => g.GetComponents<Component>()).Where(c => c.GetType().Name == typeName)
+			.OrderBy(c => !c.gameObject.activeInHierarchy).FirstOrDefault();
 		MethodInfo method = component?.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-			.FirstOrDefault(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == (argument == null ? 0 : 1));
+			.FirstOrDefault(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == words.Length);
 		if (method == null)
 		{
 			Console.Error.WriteLine("unknown method: " + target);
 			return;
 		}
+		object[] arguments = method.GetParameters().Select((p, i) => Value(words[i], p.ParameterType)).ToArray();
+		if (arguments.Contains(null))
+		{
+			Console.Error.WriteLine("bad argument: " + target + " " + string.Join(" ", words));
+			return;
+		}
 		try
 		{
-			method.Invoke(component, argument == null ? null : new object[] { int.Parse(argument, CultureInfo.InvariantCulture) });
+			object result = method.Invoke(component, arguments);
+			if (method.ReturnType != typeof(void))
+				Console.WriteLine(target + " -> " + result);
 		}
 		catch (TargetInvocationException e)
 		{
 			Debug.LogError(e.InnerException);
 		}
+		Frames(1);
+	}
+
+	/* A word as an int, float, string, char (one letter) or char[] (its letters); null when it is not one. */
+	static object Value(string word, Type type)
+	{
+		if (type == typeof(int))
+			return int.TryParse(word, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : null;
+		if (type == typeof(float))
+			return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : null;
+		if (type == typeof(char))
+			return word.Length == 1 ? word[0] : null;
+		if (type == typeof(char[]))
+			return word.ToCharArray();
+		return type == typeof(string) ? word : null;
+	}
+
+	/* Flips the Toggle on the active object of that name, as a tap would, then runs a frame. */
+	static void Flip(string name)
+	{
+		Toggle toggle = Engine.Objects.FirstOrDefault(g => g.name == name)?.GetComponent<Toggle>();
+		if (toggle == null)
+		{
+			Console.Error.WriteLine("unknown toggle: " + name);
+			return;
+		}
+		toggle.isOn = !toggle.isOn;
 		Frames(1);
 	}
 

@@ -15,7 +15,7 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Engine.Scenes["Start"] = BuildStart;
-		Engine.Scenes["Menu"] = () => Script<MenuScript>(hidden: new[] { "SettingsMenu", "StatusBar", "StoreButton" });
+		Engine.Scenes["Menu"] = BuildMenu;
 		Engine.Scenes["LevelChooser"] = BuildLevelChooser;
 		Engine.Scenes["Game3D"] = BuildGame;
 		Engine.Scenes["ADTest"] = () => Script<ADTest>();
@@ -108,6 +108,13 @@ public static partial class Scenes
 			Object("number", level.transform).AddComponent<Text>();
 			Object("Lock", level.transform);
 		}
+	}
+
+	/* The settings panel's close button: a child holding SettingsPopup, as the game's popups have. */
+	static void BuildMenu()
+	{
+		MenuScript menu = Script<MenuScript>(hidden: new[] { "SettingsMenu", "StatusBar", "StoreButton" });
+		Object("Popup", menu.SettingsMenu.transform).AddComponent<SettingsPopup>();
 	}
 
 	static void BuildLevelChooser()

@@ -1500,14 +1500,14 @@ public class GameControl : MonoBehaviour {
 
 	public void NextLevel() 
 	{		
-		if(Settings.control.SelectedLevel != 80){
+		if(Settings.control.SelectedLevel != 300){
 			Settings.control.SelectedLevel++;
 		} else if(Settings.control.SelectedPack != 6) 
 		{
 			Settings.control.SelectedPack++;
 			Settings.control.SelectedLevel = 1;
 		} else {
-		  	Settings.control.SelectedLevel = 80;	
+		  	Settings.control.SelectedLevel = 300;	
 		}
         Restart();
 	}

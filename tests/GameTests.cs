@@ -68,16 +68,12 @@ public class GameTests : HostTest
 	[Fact]
 	public void ClickSoundPlaysOnlyWhenTheToggleIsOn()
 	{
-		Start("Start", "frame");
-		Get<Toggle>("SoundSetting").isOn = false;
-		Run("call StartControl.CheckSoundSetting", "call StartControl.PlayClickSound");
+		Start("Start", "frame", "call StartControl.CheckSoundSetting", "call StartControl.PlayClickSound");
 		Assert.False(Get<AudioSource>("ClickSound").isPlaying);
-		Get<Toggle>("SoundSetting").isOn = true;
-		Run("call StartControl.CheckSoundSetting", "call StartControl.PlayClickSound");
+		Run("toggle SoundSetting", "call StartControl.CheckSoundSetting", "call StartControl.PlayClickSound");
 		Assert.True(Get<AudioSource>("ClickSound").isPlaying);
 		Assert.Contains("Sound On:True", Log.ToString());
-		Play(1, 1);
-		Get<Toggle>("SoundSetting").isOn = false;
+		Run("call StartControl.GoToSelectLevel 1", "call StartControl.StartLevel 1", "frame 5", "toggle SoundSetting");
 		Run("call GameControl.CheckSoundSetting", "call GameControl.PlayClickSound");
 		Assert.False(Settings.control.IsSoundEnable);
 		Assert.False(Get<AudioSource>("ClickSound").isPlaying);
@@ -134,6 +130,8 @@ public class GameTests : HostTest
 		Run("call MenuScript.OpenSettings", "call MenuScript.StoreOpen");
 		Assert.NotNull(GameObject.Find("SettingsMenu"));
 		Assert.NotNull(GameObject.Find("StoreButton"));
+		Run("call SettingsPopup.Close");
+		Assert.Null(GameObject.Find("SettingsMenu"));
 		Run("call MenuScript.StoreClose", "call MenuScript.LoadLevel 4", "frame 3");
 		Assert.Null(GameObject.Find("StoreButton"));
 		Assert.Equal("LevelChooser", SceneManager.GetActiveScene().name);
@@ -249,6 +247,8 @@ public class GameTests : HostTest
 		Run("call GameControl.Back", "frame 3");
 		Assert.Equal("Start", SceneManager.GetActiveScene().name);
 		Assert.Equal("8 X 8", Text("PackNameText"));
+		Play(4, 80, "call GameControl.NextLevel", "frame");
+		Assert.Equal("L81", Text("Titletext"));
 	}
 
 	[Fact]
@@ -300,7 +300,7 @@ public class GameTests : HostTest
 	{
 		Play(1, 1, "call GameControl.ShowHintCheck");
 		Assert.True(GameControl.control.isStop);
-		GameControl.control.Msg_WatchVideo.Close();
+		Run("call SettingsPopup.Close");
 		Assert.False(GameControl.control.isStop);
 		Assert.False(Shown(GameControl.control.Msg_WatchVideo));
 		SettingsPopup popup = GameControl.control.Msg_UseHints;

@@ -144,7 +144,7 @@ public class ToolTests : HostTest
 	{
 		Start("GenBestMoveData", "frame");
 		Assert.Equal(18, Log.ToString().Split('\n').Count(l => l.StartsWith("Done!!")));
-		GameObject.Find("GenBestMoveData").GetComponent<GenBestMoveData>().WriteFile("1,2,3", 12, "Levels_4x4_Easy");
+		Run("call GenBestMoveData.WriteFile 1,2,3 12 Levels_4x4_Easy");
 		Assert.Equal("Levels_4x4_Easy(12): {1,2,3}\n\n", Written("RunBestMoveData.txt"));
 	}
 
@@ -162,11 +162,9 @@ public class ToolTests : HostTest
 	public void SelectLevelByRulePrintsAndSavesBoards()
 	{
 		Start("SelectLevelbyRule", "frame");
-		SelectLevelbyRule rule = GameObject.Find("SelectLevelbyRule").GetComponent<SelectLevelbyRule>();
-		rule.PrintRawData("A#####" + new string('#', 30));
+		Run("call SelectLevelbyRule.PrintRawData A#####" + new string('#', 30));
 		Assert.Contains("A#####\n######\n", Log.ToString().Replace("\r", ""));
-		rule.SaveLevelData("(Move:3)", "board", "hint", "solution");
-		rule.SaveLevelData("(Move:4)", "board2", "", "");
+		Run("call SelectLevelbyRule.SaveLevelData (Move:3) board hint solution", "call SelectLevelbyRule.SaveLevelData (Move:4) board2 - -");
 		Assert.StartsWith("Level 0 (Move:3)\nboard\nhint\nsolution\n\nLevel 1 (Move:4)", Written("Levels_6x6_Entrance.txt"));
 	}
 }
