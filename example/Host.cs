@@ -124,8 +124,8 @@ public static class Host
 
 	/*
 	 * Calls a public method of the first such component in the scene, one on an active object first, as a
-	 * button would: the method of that name with one parameter a word, each word turned into its type. A
-	 * value returned is printed. Then runs a frame.
+	 * button would: the method of that name with one parameter for each word, each word turned into its
+	 * parameter's type. A returned value is printed. Then runs a frame.
 	 */
 	static void Call(string target, string[] words)
 	{
