@@ -28,7 +28,7 @@ namespace UnityEngine
 		internal static double Time => FrameCount * (double)FrameTime;
 
 		/* The active objects of the scene, in the order they were made. */
-		public static IEnumerable<GameObject> Objects => objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList();
+		public static IEnumerable<GameObject> Objects => GameObject.Active.ToList();
 
 		/* Every object of the scene, active or not. */
 		public static IEnumerable<GameObject> SceneObjects => objects.Where(g => !g.destroyed).ToList();

@@ -50,8 +50,7 @@ namespace UnityEngine
 
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			return Engine.objects.Where(g => g.activeInHierarchy && !g.destroyed)
-				.SelectMany(g => g.components).OfType<T>().ToArray();
+			return GameObject.Active.SelectMany(g => g.components).OfType<T>().ToArray();
 		}
 	}
 
@@ -126,7 +125,7 @@ namespace UnityEngine
 			return own != null ? own : transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
 		}
 
-		static IEnumerable<GameObject> Active => Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy);
+		internal static IEnumerable<GameObject> Active => Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy);
 
 		public static GameObject Find(string name) => Active.FirstOrDefault(g => g.name == name);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Active.Where(g => g.tag == tag).ToArray();
