@@ -36,6 +36,16 @@ public static class Host
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 			return;
+		if (words[0] == "call" && words.Length >= 2)
+		{
+			Call(words[1], words.Skip(2).ToArray());
+			return;
+		}
+		if (words[0] == "toggle" && words.Length == 2)
+		{
+			Flip(words[1]);
+			return;
+		}
 		try
 		{
 			float[] numbers = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
@@ -62,12 +72,7 @@ public static class Host
 		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
 		{
 		}
-		if (words[0] == "call" && words.Length >= 2)
-			Call(words[1], words.Skip(2).ToArray());
-		else if (words[0] == "toggle" && words.Length == 2)
-			Flip(words[1]);
-		else
-			Console.Error.WriteLine("unknown command: " + line);
+		Console.Error.WriteLine("unknown command: " + line);
 	}
 
 	static void Frames(int count)
