@@ -301,6 +301,11 @@ public class GameControl : MonoBehaviour {
 		{
 			Destroy (o);
 		}
+		foreach (GameObject o in GameObject.FindGameObjectsWithTag("dot"))
+		{
+			Destroy (o);
+		}
+		Destroy (ObjectLine);
 		CreateLineLevel();
 	}
 

@@ -242,7 +242,10 @@ public class GameTests : HostTest
 		Run("call GameControl.PreviousLevel", "frame", "call GameControl.NextLevel", "frame");
 		Assert.Equal("L11", Text("Titletext"));
 		Run("call GameControl.PreviousLevel", "frame");
-		Run(Solution(4, 10, 3), "call GameControl.resetLevel", "call GameControl.Undo", "call GameControl.Restart", "frame");
+		Run(Solution(4, 10, 3), "call GameControl.resetLevel");
+		Assert.Equal(Level(4, 10).Count(c => c != '#') - 1, GameObject.FindGameObjectsWithTag("dot").Length);
+		Assert.Null(GameObject.Find("Line(Clone)"));
+		Run("call GameControl.Undo", "call GameControl.Restart", "frame");
 		Assert.Equal(Level(4, 10).Count(c => c != '#') - 1, GameObject.FindGameObjectsWithTag("dot").Length);
 		Run("call GameControl.Back", "frame 3");
 		Assert.Equal("Start", SceneManager.GetActiveScene().name);
