@@ -28,7 +28,7 @@ public class _Move : MonoBehaviour
 				
 				if(Physics.Raycast(ray, out hit, 100.0f))
 				{
-					Vector3 mousePosition = hit.point;
+					Vector3 mousePosition = Camera.main.WorldToViewportPoint(hit.point);
 					Vector3 pos = Camera.main.WorldToViewportPoint(hit.transform.position);
 					
 					if(pos.x < mousePosition.x && CheckBlockCondition(LeftRight))
@@ -70,22 +70,24 @@ public class _Move : MonoBehaviour
 				
 				if(Physics.Raycast(ray, out hit, 100.0f))
 				{
-					if(Input.mousePosition.x > hit.transform.position.x)
+					Vector3 pos = Camera.main.WorldToScreenPoint(hit.transform.position);
+					
+					if(Input.mousePosition.x > pos.x)
 					{
 						moveRight(0.03f);
 					}
 					
-					if(Input.mousePosition.x < hit.transform.position.x)
+					if(Input.mousePosition.x < pos.x)
 					{
 						moveLeft(0.03f);
 					}
 					
-					if(Input.mousePosition.y > hit.transform.position.y)
+					if(Input.mousePosition.y > pos.y)
 					{
 						moveUp(0.03f);
 					}
 					
-					if(Input.mousePosition.y < hit.transform.position.y)
+					if(Input.mousePosition.y < pos.y)
 					{
 						moveDown(0.03f);
 					}

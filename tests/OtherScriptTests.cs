@@ -63,13 +63,16 @@ public class OtherScriptTests : HostTest
 		Assert.True(move.enabled);
 		Assert.Equal(new Vector3(-1.5f, -1, 0), GameObject.Find("PlayerObject").transform.position);
 		Run("click -1.3 0.2");
-		Assert.Equal(-1.53f, GameObject.Find("Block1").transform.position.x, 3);
+		Assert.Equal(-1.47f, GameObject.Find("Block1").transform.position.x, 3);
 		MainBlocks blocks = move.mainBlocksArray[0];
 		blocks.block2 = 3;
 		Run("click 4 4");
 		Assert.False(move.enabled);
 		Assert.Equal(0, blocks.block2);
 		Assert.False(GameObject.Find("Block2").GetComponent<_Move>().enabled);
+		GameObject.Find("Block2").GetComponent<_Move>().SelectionTypeValue = _Move.SelectionType.Combined;
+		Run("click 1.5 0", "click 1.3 -0.2");
+		Assert.True(new Vector3(1.47f, 0, -0.03f) == GameObject.Find("Block2").transform.position);
 	}
 
 	[Fact]
