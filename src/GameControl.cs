@@ -1270,7 +1270,7 @@ public class GameControl : MonoBehaviour {
 							
 							pointsList.RemoveRange(pointsList.IndexOf(hitPos), pointsList.Count - pointsList.IndexOf(hitPos));
 							linerender = ObjectLine.GetComponent<LineRenderer>();
-							linerender.numPositions = 0;
+							linerender.numPositions = pointsList.Count;
 						}
 						isMousePressed = true;
 						IsLineEnd = false;
@@ -1283,7 +1283,7 @@ public class GameControl : MonoBehaviour {
 				IsLineEnd = true;
 			}
 				
-			if (isMousePressed)
+			if (isMousePressed && linerender != null)
 			{
 				RaycastHit2D hit;
 				if(Input.touchCount > 0) {
