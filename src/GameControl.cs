@@ -741,6 +741,12 @@ public class GameControl : MonoBehaviour {
         Debug.Log("handler onAdmobBannerEvent---" + eventName + "   " + msg);
     }
 
+    void OnDestroy()
+    {
+        Admob.Instance().bannerEventHandler -= onBannerEvent;
+        Admob.Instance().interstitialEventHandler -= onInterstitialEvent;
+    }
+
     // 유니티 광고를 위한 코드
     public void ShowUnityAd() 
     {

@@ -221,4 +221,10 @@ public class MenuScript : MonoBehaviour {
 	    {
 	        Debug.Log("handler onAdmobBannerEvent---" + eventName + "   " + msg);
 	    }
+
+	    void OnDestroy()
+	    {
+	        Admob.Instance().bannerEventHandler -= onBannerEvent;
+	        Admob.Instance().interstitialEventHandler -= onInterstitialEvent;
+	    }
 }
