@@ -356,6 +356,11 @@ public class Create : MonoBehaviour {
 							Slidez.name = "D" + int.Parse(hit.collider.name.Substring(1));
 							GameData [int.Parse(hit.collider.name.Substring(1))] = 'z';
 							break;
+						default:
+							GameObject Dot = Instantiate (new GameObject[] { DotA, DotB, DotC, DotD, DotE, DotF, DotG, DotH, DotI, DotJ, DotK, DotL, DotM, DotN, DotO, DotP } [CreateValue - 'A'], pos, transform.rotation) as GameObject;
+							Dot.name = "D" + int.Parse(hit.collider.name.Substring(1));
+							GameData [int.Parse(hit.collider.name.Substring(1))] = CreateValue;
+							break;
 						}
 					}
 				}
@@ -382,7 +387,7 @@ public class Create : MonoBehaviour {
 					if (hit.collider != null) {
 						char blockValue = GameData [int.Parse (hit.collider.name.Substring (1))];
 						if (startObject == null) {
-							if (blockValue != '#') {
+							if (char.ToUpper (blockValue) >= 'A' && char.ToUpper (blockValue) <= 'P') {
 									startObject = GameObject.Find (hit.collider.name);
 									startValue = blockValue;
 									startNumber = int.Parse (hit.collider.name.Substring (1));
@@ -494,6 +499,13 @@ public class Create : MonoBehaviour {
 	}
 	public void CreateBlankLevel(int Dimension)
 	{
+		for (int i = 0; i < SquareCount; i++)
+		{
+			DeleteAllLine (getLines (i));
+			Destroy (GameObject.Find ("S" + i));
+			Destroy (GameObject.Find ("D" + i));
+		}
+		SquareCount = 0;
 		GameData = new char[Dimension * Dimension];
 		for (int i = 0; i < Dimension*Dimension; i++) 
 		{
@@ -675,7 +687,7 @@ public class Create : MonoBehaviour {
 	}
 	public GameObject[] getLines(int Position)
 	{
-		GameObject[] Lines = null;
+		GameObject[] Lines = new GameObject[0];
 		switch (GameData [Position]) 
 		{
 		case 'A':
@@ -891,6 +903,11 @@ public class Create : MonoBehaviour {
 								thisLine.transform.eulerAngles = new Vector3 (0, 0, 90);
 							}
 							thisLine.name = "Line" + startObject.name.Substring (1) + "-" + endObject.name.Substring (1);
+						}
+						else
+						{
+							endObject = startObject;
+							endNumber = startNumber;
 						}
 
 					}

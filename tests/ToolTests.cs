@@ -28,6 +28,12 @@ public class ToolTests : HostTest
 		Run("call Create.WriteFile2");
 		Assert.Contains("\nLevel \nDdddddddddddDddd\n", Written("RollTheBall_Andromeda.data"));
 		Assert.Contains("Solution ", Written("RollTheBall_Andromeda.data"));
+		Run("call Create.switchMode", "call Create.create5x5", "call Create.CreateValueA", "click 2.3 -2.3", "call Create.CreateValue_U", "click 2.3 2.3",
+			"call Create.switchMode", "touch 2 2 1 2");
+		Assert.Equal(25, GameObject.FindGameObjectsWithTag("square").Length);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("yellow"));
+		Assert.Equal("####U" + new string('#', 19) + "A", new string(Create.control.GameData));
+		Assert.StartsWith("lines:0/1", Text("Linestext"));
 		Run("call Create.Restart", "frame");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("square"));
 	}
