@@ -433,7 +433,7 @@ public class CreateLevels : MonoBehaviour {
 
     public GameObject[] getLines(int Position)
     {
-        GameObject[] Lines = null;
+        GameObject[] Lines = new GameObject[0];
 
         switch (GameData[Position])
         {
@@ -791,6 +791,12 @@ public class CreateLevels : MonoBehaviour {
                     }
                     
                     DrawLine.name = "Line" + startObject.name.Substring(1) + "-" + endObject.name.Substring(1);
+                }
+                //line has ended on its dot: the drag stays there
+                else
+                {
+                    endObject = startObject;
+                    endNumber = startNumber;
                 }
                 
             }

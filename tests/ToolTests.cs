@@ -52,6 +52,9 @@ public class ToolTests : HostTest
 		Run("call CreateLevels.NextLevel", "frame", "call CreateLevels.PreviousLevel", "frame", "call CreateLevels.PreviousLevel", "frame");
 		Assert.Equal("Level 1", Text("Titletext"));
 		Assert.Empty(GameObject.FindGameObjectsWithTag("blue"));
+		Run("touch -2 2 -2 1 -2 0 -1 0 0 0 0 -1 1 -1");
+		Assert.Equal("lines:1/5     moves: 1", Text("Linestext"));
+		Assert.Equal('#', CreateLevels.control.GameData[18]);
 	}
 
 	[Fact]
