@@ -707,6 +707,7 @@ public class TransferRawToLevel : MonoBehaviour {
 		if (selectMoveNumber != -1) {
 			
 			previousBlankPosition = selectRandomNumber;
+			int tempCount	= CheckDifferenceThanOriginal(selectRandomNumber,selectMoveNumber);
 
 			//Update LevelData
 			char moveDirection  = 'L';
@@ -720,7 +721,6 @@ public class TransferRawToLevel : MonoBehaviour {
 
 
 
-			int tempCount	= CheckDifferenceThanOriginal(selectRandomNumber,selectMoveNumber);
 			if (tempCount > differenceWithOriginal) {
 				differenceWithOriginal = tempCount;
 			}
@@ -766,8 +766,10 @@ public class TransferRawToLevel : MonoBehaviour {
 			if (
 				CheckIfInpreviousPositionAll(ManualSelectBlank,ManualSelectItem) == false
 				&& CheckIfInpreviousMoves(ManualSelectBlank,ManualSelectItem) == false 
-				&&CheckDifferenceThanOriginal(ManualSelectBlank, ManualSelectItem) >= differenceWithOriginal  ) {
+				&&CheckDifferenceThanOriginal(ManualSelectBlank, ManualSelectItem) >= differenceWithOriginal
+				&& checkConnected (ManualSelectBlank, ManualSelectItem) && LevelData [ManualSelectBlank] == '#' ) {
 				Debug.Log ("P2");
+				int tempCount	= CheckDifferenceThanOriginal(ManualSelectBlank ,ManualSelectItem);
 
 				//Update LevelData
 				char moveDirection  = 'L';
@@ -779,7 +781,6 @@ public class TransferRawToLevel : MonoBehaviour {
 				previousMoves.Add (ManualSelectItem.ToString ()+":"+ManualSelectBlank.ToString ()) ;
 
 
-				int tempCount	= CheckDifferenceThanOriginal(ManualSelectBlank ,ManualSelectItem);
 				if (tempCount > differenceWithOriginal) {
 					differenceWithOriginal = tempCount;
 				}
@@ -1169,7 +1170,8 @@ public class TransferRawToLevel : MonoBehaviour {
 	}
 
 	public void Next(){
-		Settings.control.PipeLevel += 1;
+		if (Settings.control.PipeLevel < leveldatabyline.Length - 1)
+			Settings.control.PipeLevel += 1;
 
 		SceneManager.LoadScene("TransferRawToLevel");
 	}

@@ -103,6 +103,7 @@ public class ToolTests : HostTest
 		Assert.Equal(moved, t.LevelData[blank]);
 		Assert.Equal('#', t.LevelData[piece]);
 		Assert.Equal(piece + ":" + blank + ",", t.SliderLevelSolution);
+		Assert.Equal(2, t.differenceWithOriginal);
 		Run("call TransferRawToLevel.RandomMove");
 		Assert.Equal("Move: 2", Text("textMoveCount"));
 		Run("call TransferRawToLevel.SaveLevelData", "call TransferRawToLevel.UseLineHint");
@@ -114,6 +115,8 @@ public class ToolTests : HostTest
 		Assert.Equal(1, Settings.control.PipeLevel);
 		Assert.Equal(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", "RawLevels_5x5_S0.txt")).Split('\n')[1],
 			GameObject.Find("TransferRawToLevel").GetComponent<TransferRawToLevel>().CurrentLevelData);
+		Run("call TransferRawToLevel.RandomMove");
+		Assert.Equal(2, Get<TransferRawToLevel>("TransferRawToLevel").differenceWithOriginal);
 	}
 
 	[Fact]
