@@ -256,7 +256,8 @@ public class AutoGenerateLevel : MonoBehaviour
     /// <summary>
     /// Called after cell currentPosition has been appended to a prefix. It inspects
     /// previousPosition, the cell one row above, and returns true (locked) when none of that cell's
-    /// right, left or lower neighbours has its letter, ignoring case. All three neighbours have
+    /// right, left or lower neighbours, nor for an uppercase end the upper one, has its letter,
+    /// ignoring case (a lowercase cell needs two, so one is not above). All four neighbours have
     /// indices no greater than currentPosition, so they are already placed and the answer cannot
     /// change as the string grows. Precondition: currentPosition is at least Dimension and is the
     /// last index of level.
@@ -267,15 +268,15 @@ public class AutoGenerateLevel : MonoBehaviour
         // With Dimension 4 and "ABab" + "C" at position 4, cell 0 holds 'A'. Its right 'B' and
         // lower 'C' differ and its left index -1 is skipped, so the result is true.
         int previousPosition = currentPosition - Dimension;
-        int[] nextPosition = new int[] { previousPosition + 1, previousPosition - 1, previousPosition + Dimension};
-        for (int i = 0; i < 3; i++)
+        int[] nextPosition = new int[] { previousPosition + 1, previousPosition - 1, previousPosition + Dimension, previousPosition - Dimension};
+        for (int i = 0; i < 4; i++)
         {
             if (nextPosition[i] >= 0)
             {
                 // && binds tighter than ||, so the same-row test applies only to the right and
                 // left neighbours. Without it, previousPosition + 1 at the end of a row would wrap
                 // to the start of the next row.
-                if ((i == 0 || i == 1) && nextPosition[i] / Dimension == previousPosition / Dimension || i == 2)
+                if ((i == 0 || i == 1) && nextPosition[i] / Dimension == previousPosition / Dimension || i == 2 || i == 3 && Char.IsUpper(Colors[previousPosition]))
                 {
                     if (Char.ToLower(Colors[nextPosition[i]]) == Char.ToLower(Colors[previousPosition]))
                     {

@@ -60,9 +60,10 @@ public class ToolTests : HostTest
 	[Fact]
 	public void GeneratorAcceptsTheStoredLevelsThenWritesNewOnes()
 	{
-		Start("AutoGenerateLevel", "frame");
+		Start("AutoGenerateLevel", "frame", "call AutoGenerateLevel.CheckIsLock 14 AaaaBbbacCBAcccC");
 		Assert.Contains("Done!!", Log.ToString());
 		Assert.DoesNotContain(": Bad", Log.ToString());
+		Assert.Contains("CheckIsLock -> False", Log.ToString());
 		for (int i = 0; i < 400 && !File.Exists(Path.Combine(DataPath, "LinkLevels5x5New.txt")); i++)
 			Run("frame 10000");
 		string[] level = Written("LinkLevels5x5New.txt").Split('\n');
