@@ -396,10 +396,10 @@ public class AutoTransferRawToLevel : MonoBehaviour {
                 case 1:
                     moveDirection = 'L';
                     break;
-                case 5:
+                case 6:
                     moveDirection = 'U';
                     break;
-                case -5:
+                case -6:
                     moveDirection = 'D';
                     break;
             }
@@ -616,6 +616,7 @@ public class AutoTransferRawToLevel : MonoBehaviour {
         if (num1 != -1) {
             this.previousBlankPosition = index1;
             char moveDirection = 'L';
+            int num2 = this.CheckDifferenceThanOriginal(index1, num1);
             this.LevelData[index1] = this.LevelData[num1];
             this.LevelData[num1] = '#';
             this.previousPositionAll.Add(new string(this.LevelData));
@@ -623,7 +624,6 @@ public class AutoTransferRawToLevel : MonoBehaviour {
             string str = transferRawToLevel.SliderLevelSolution + num1 + ":" + index1 + ",";
             transferRawToLevel.SliderLevelSolution = str;
             this.previousMoves.Add(num1 + ":" + index1);
-            int num2 = this.CheckDifferenceThanOriginal(index1, num1);
             if (num2 > this.differenceWithOriginal)
                 this.differenceWithOriginal = num2;
             switch (num1 - index1) {
@@ -653,6 +653,7 @@ public class AutoTransferRawToLevel : MonoBehaviour {
         return;
       if (!this.CheckIfInpreviousPositionAll(this.ManualSelectBlank, this.ManualSelectItem) && !this.CheckIfInpreviousMoves(this.ManualSelectBlank, this.ManualSelectItem) && this.CheckDifferenceThanOriginal(this.ManualSelectBlank, this.ManualSelectItem) >= this.differenceWithOriginal) {
         char moveDirection = 'L';
+        int num = this.CheckDifferenceThanOriginal(this.ManualSelectBlank, this.ManualSelectItem);
         char chr = this.LevelData[this.ManualSelectItem];
         this.LevelData[this.ManualSelectBlank] = chr;
         this.LevelData[this.ManualSelectItem] = '#';
@@ -661,7 +662,6 @@ public class AutoTransferRawToLevel : MonoBehaviour {
         string str = transferRawToLevel.SliderLevelSolution + this.ManualSelectItem + ":" + this.ManualSelectBlank + ",";
         transferRawToLevel.SliderLevelSolution = str;
         this.previousMoves.Add(this.ManualSelectItem + ":" + this.ManualSelectBlank);
-        int num = this.CheckDifferenceThanOriginal(this.ManualSelectBlank, this.ManualSelectItem);
         if (num > this.differenceWithOriginal)
           this.differenceWithOriginal = num;
         switch (this.ManualSelectItem - this.ManualSelectBlank) {
@@ -671,10 +671,10 @@ public class AutoTransferRawToLevel : MonoBehaviour {
           case 1:
             moveDirection = 'L';
             break;
-          case 5:
+          case 6:
             moveDirection = 'U';
             break;
-          case -5:
+          case -6:
             moveDirection = 'D';
             break;
         }

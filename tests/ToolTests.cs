@@ -141,6 +141,11 @@ public class ToolTests : HostTest
 		string[] record = File.ReadAllText(files[0]).Split('\n');
 		Assert.StartsWith("Level 1 (Move:", record[0]);
 		Assert.Equal(36, record[1].Length);
+		AutoTransferRawToLevel t = Get<AutoTransferRawToLevel>("AutoTransferRawToLevel");
+		Assert.Equal(Enumerable.Range(0, 36).Count(i => char.ToUpper(t.LevelData[i]) != char.ToUpper(t.OriginalLevelData[i])), t.differenceWithOriginal);
+		Run("call AutoTransferRawToLevel.CreateLevel", "call AutoTransferRawToLevel.AutoSolving", "wait " + (t.moveCount + 1));
+		for (int i = 0; i < 36; i++)
+			Assert.Equal(t.OriginalLevelData[i] != '#', Physics2D.Raycast(new Vector2(i % 6 - 2.5f, 2.5f - i / 6), Vector2.zero).collider.name.StartsWith("Component"));
 	}
 
 	[Fact]
