@@ -790,6 +790,7 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
             previousBlankPosition = selectRandomNumber;
 
             char direction = 'L';
+            int tempDifference = CheckDifferenceThanOriginal(selectRandomNumber, selectmovenumber);
 
             LevelData[selectRandomNumber] = LevelData[selectmovenumber];
             LevelData[selectmovenumber] = '#';
@@ -798,7 +799,6 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
             SliderLevelSolution += selectmovenumber + ":" + selectRandomNumber + ",";
             previousMoves.Add(selectmovenumber + ":" + selectRandomNumber);
 
-            int tempDifference = CheckDifferenceThanOriginal(selectRandomNumber, selectRandomNumber - 4);
             if (tempDifference > differenceWithOriginal)
             {
                 differenceWithOriginal = tempDifference;
@@ -836,6 +836,7 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
             {
 
                 char direction = 'L';
+                int tempDifference = CheckDifferenceThanOriginal(ManualSelectBlank, ManualSelectItem);
                 char temp = LevelData[ManualSelectItem];
                 LevelData[ManualSelectBlank] = temp;
                 LevelData[ManualSelectItem] = '#';
@@ -845,7 +846,6 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
                 SliderLevelSolution += ManualSelectItem + ":" + ManualSelectBlank + ",";
                 previousMoves.Add(ManualSelectItem + ":" + ManualSelectBlank);
 
-                int tempDifference = CheckDifferenceThanOriginal(ManualSelectBlank, ManualSelectItem);
                 if (tempDifference > differenceWithOriginal)
                 {
                     differenceWithOriginal = tempDifference;

@@ -155,6 +155,16 @@ public class ToolTests : HostTest
 		Assert.Contains("Done!!", Log.ToString());
 		string puzzles = Written("AutoGenSliderPuzzles_1Blank_ChangeFixed.txt");
 		Assert.Contains("Level 1", puzzles);
+		AutoTransferRawToLevel_ChangeFixed t = Get<AutoTransferRawToLevel_ChangeFixed>("AutoTransferRawToLevel_ChangeFixed");
+		char[] board = t.LevelData;
+		int most = 0;
+		foreach (int[] move in t.SliderLevelSolution.TrimEnd(',').Split(',').Reverse().Select(m => m.Split(':').Select(int.Parse).ToArray()))
+		{
+			most = System.Math.Max(most, Enumerable.Range(0, 16).Count(i => char.ToUpper(board[i]) != char.ToUpper(t.OriginalLevelData[i])));
+			board[move[0]] = board[move[1]];
+			board[move[1]] = '#';
+		}
+		Assert.Equal(most, t.differenceWithOriginal);
 	}
 
 	[Fact]
