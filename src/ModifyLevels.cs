@@ -97,7 +97,7 @@ public class ModifyLevels : MonoBehaviour
     public string FlipV(string leveldatav)
     {
         char[] carrtmp = leveldatav.ToCharArray();
-        int arrLength = (int)Mathf.Sqrt((float)carrtmp.Length);
+        int arrLength = (int)Mathf.Sqrt(carrtmp.Length);
         currentLeveldatabyline = new string[arrLength];
 
         for (int i = 0; i < arrLength; i++)
@@ -124,7 +124,7 @@ public class ModifyLevels : MonoBehaviour
     public string FlipH(string leveldata)
     {
         char[] carr = leveldata.ToCharArray();
-        Dimension = (int)Mathf.Sqrt((float)carr.Length);
+        Dimension = (int)Mathf.Sqrt(carr.Length);
         currentLeveldatabyline = new string[Dimension];
 
         for (int i = 0; i < Dimension; i++)
@@ -166,7 +166,7 @@ public class ModifyLevels : MonoBehaviour
     public string RotateLeft(string leveldata)
     {
         char[] carr = leveldata.ToCharArray();
-        Dimension = (int)Mathf.Sqrt((float)carr.Length);
+        Dimension = (int)Mathf.Sqrt(carr.Length);
         currentLeveldatabyline = new string[Dimension];
 
         for (int i = 0; i < Dimension; i++)
@@ -194,7 +194,7 @@ public class ModifyLevels : MonoBehaviour
     public string RotateRight(string leveldata)
     {
         char[] carr = leveldata.ToCharArray();
-        Dimension = (int)Mathf.Sqrt((float)carr.Length);
+        Dimension = (int)Mathf.Sqrt(carr.Length);
         currentLeveldatabyline = new string[Dimension];
 
         for (int i = 0; i < Dimension; i++)
@@ -222,7 +222,7 @@ public class ModifyLevels : MonoBehaviour
     public string splitByLine(string leveldata)
     {
         char[] carr = leveldata.ToCharArray();
-        Dimension = (int)Mathf.Sqrt((float)carr.Length);
+        Dimension = (int)Mathf.Sqrt(carr.Length);
         currentLeveldatabyline = new string[Dimension];
 
         for (int i = 0; i < Dimension; i++)
@@ -292,7 +292,7 @@ public class ModifyLevels : MonoBehaviour
 
         }
 
-        Dimension = (int)Mathf.Sqrt((float)level.Length);
+        Dimension = (int)Mathf.Sqrt(level.Length);
 
         for (int i = 0; i < LevelData.Length; i++)
         {
