@@ -349,7 +349,7 @@ public class AutoGenerateLevel : MonoBehaviour
     }
 
     /// <summary>
-    /// Walks one line from StartPoint, which is reassigned at each step while CurrentPoint keeps
+    /// Walks one line from StartPoint, which is reassigned at each step while startPointtmp keeps
     /// the origin, by repeatedly taking FindNextPoint's same-coloured neighbour and restoring each
     /// reached cell in GameData. It stops on the first cell whose character exactly equals the
     /// origin's, which is the other uppercase end or the origin itself, and returns true only when
@@ -359,7 +359,7 @@ public class AutoGenerateLevel : MonoBehaviour
     {
         PrePosition = -1;
         int Times = 0;
-        int CurrentPoint = StartPoint;
+        int startPointtmp = StartPoint;
         do
         {
             // The step cap ends circling walks: FindNextPoint excludes only the cell just left, so
@@ -386,12 +386,12 @@ public class AutoGenerateLevel : MonoBehaviour
                     return false;
                 }
             }
-        } while (LevelData[StartPoint] != LevelData[CurrentPoint]);
+        } while (LevelData[StartPoint] != LevelData[startPointtmp]);
 
         // The loop also stops on returning to its own origin; that case is not a completed line.
-        if (EndPosition != CurrentPoint)
+        if (EndPosition != startPointtmp)
         {
-            if (LevelData[EndPosition] == LevelData[CurrentPoint]) return true;
+            if (LevelData[EndPosition] == LevelData[startPointtmp]) return true;
             else return false;
         }
         else
