@@ -164,7 +164,7 @@ public class CreateLevels : MonoBehaviour {
             for (int h = 0; h < currentLeveldatabyline[i].Length; h++)
             {                
                 Vector3 Position = new Vector3(StartPositionX +h, StartPositionY - i, -5);
-                GameObject GridSquare = (GameObject)Instantiate(Square, Position, transform.rotation);
+                GameObject GridSquare = Instantiate(Square, Position, transform.rotation);
                 GridSquare.name = "S" + SquareCount;
 
                 switch (currentLeveldatabyline[i].Substring(h, 1))
@@ -173,67 +173,67 @@ public class CreateLevels : MonoBehaviour {
                     case "#":
                         break;
                     case "A":
-                        GameObject DotCrA = (GameObject)Instantiate(DotA, Position, transform.rotation);
+                        GameObject DotCrA = Instantiate(DotA, Position, transform.rotation);
                         DotCrA.name = "D" + SquareCount;
                         break;
                     case "B":
-                        GameObject DotCrB = (GameObject)Instantiate(DotB, Position, transform.rotation);
+                        GameObject DotCrB = Instantiate(DotB, Position, transform.rotation);
                         DotCrB.name = "D" + SquareCount;
                         break;
                     case "C":
-                        GameObject DotCrC = (GameObject)Instantiate(DotC, Position, transform.rotation);
+                        GameObject DotCrC = Instantiate(DotC, Position, transform.rotation);
                         DotCrC.name = "D" + SquareCount;
                         break;
                     case "D":
-                        GameObject DotCrD = (GameObject)Instantiate(DotD, Position, transform.rotation);
+                        GameObject DotCrD = Instantiate(DotD, Position, transform.rotation);
                         DotCrD.name = "D" + SquareCount;
                         break;
                     case "E":
-                        GameObject DotCrE = (GameObject)Instantiate(DotE, Position, transform.rotation);
+                        GameObject DotCrE = Instantiate(DotE, Position, transform.rotation);
                         DotCrE.name = "D" + SquareCount;
                         break;
                     case "F":
-                        GameObject DotCrF = (GameObject)Instantiate(DotF, Position, transform.rotation);
+                        GameObject DotCrF = Instantiate(DotF, Position, transform.rotation);
                         DotCrF.name = "D" + SquareCount;
                         break;
                     case "G":
-                        GameObject DotCrG = (GameObject)Instantiate(DotG, Position, transform.rotation);
+                        GameObject DotCrG = Instantiate(DotG, Position, transform.rotation);
                         DotCrG.name = "D" + SquareCount;
                         break;
                     case "H":
-                        GameObject DotCrH = (GameObject)Instantiate(DotH, Position, transform.rotation);
+                        GameObject DotCrH = Instantiate(DotH, Position, transform.rotation);
                         DotCrH.name = "D" + SquareCount;
                         break;
                     case "I":
-                        GameObject DotCrI = (GameObject)Instantiate(DotI, Position, transform.rotation);
+                        GameObject DotCrI = Instantiate(DotI, Position, transform.rotation);
                         DotCrI.name = "D" + SquareCount;
                         break;
                     case "J":
-                        GameObject DotCrJ = (GameObject)Instantiate(DotJ, Position, transform.rotation);
+                        GameObject DotCrJ = Instantiate(DotJ, Position, transform.rotation);
                         DotCrJ.name = "D" + SquareCount;
                         break;
                     case "K":
-                        GameObject DotCrK = (GameObject)Instantiate(DotK, Position, transform.rotation);
+                        GameObject DotCrK = Instantiate(DotK, Position, transform.rotation);
                         DotCrK.name = "D" + SquareCount;
                         break;
                     case "L":
-                        GameObject DotCrL = (GameObject)Instantiate(DotL, Position, transform.rotation);
+                        GameObject DotCrL = Instantiate(DotL, Position, transform.rotation);
                         DotCrL.name = "D" + SquareCount;
                         break;
                     case "M":
-                        GameObject DotCrM = (GameObject)Instantiate(DotM, Position, transform.rotation);
+                        GameObject DotCrM = Instantiate(DotM, Position, transform.rotation);
                         DotCrM.name = "D" + SquareCount;
                         break;
                     case "N":
-                        GameObject DotCrN = (GameObject)Instantiate(DotN, Position, transform.rotation);
+                        GameObject DotCrN = Instantiate(DotN, Position, transform.rotation);
                         DotCrN.name = "D" + SquareCount;
                         break;
                     case "O":
-                        GameObject DotCrO = (GameObject)Instantiate(DotO, Position, transform.rotation);
+                        GameObject DotCrO = Instantiate(DotO, Position, transform.rotation);
                         DotCrO.name = "D" + SquareCount;
                         break;
                     case "P":
-                        GameObject DotCrP = (GameObject)Instantiate(DotP, Position, transform.rotation);
+                        GameObject DotCrP = Instantiate(DotP, Position, transform.rotation);
                         DotCrP.name = "D" + SquareCount;
                         break;
                 }
@@ -243,7 +243,7 @@ public class CreateLevels : MonoBehaviour {
 
         //increase camera size according to dimension
         cam = GameObject.Find("Main Camera").GetComponent<Camera>();        
-        cam.orthographicSize = (Dimension * Screen.height) / (float)(Screen.width * 2f);        
+        cam.orthographicSize = (Dimension * Screen.height) / (Screen.width * 2f);        
     }
 
 
@@ -720,67 +720,67 @@ public class CreateLevels : MonoBehaviour {
                     {
                         case 'A':
                         case 'a':
-                            DrawLine = (GameObject)Instantiate(LinkA, linkPosition, transform.rotation);                            
+                            DrawLine = Instantiate(LinkA, linkPosition, transform.rotation);                            
                             break;
                         case 'B':
                         case 'b':
-                            DrawLine = (GameObject)Instantiate(LinkB, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkB, linkPosition, transform.rotation);
                             break;
                         case 'C':
                         case 'c':
-                            DrawLine = (GameObject)Instantiate(LinkC, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkC, linkPosition, transform.rotation);
                             break;
                         case 'D':
                         case 'd':
-                            DrawLine = (GameObject)Instantiate(LinkD, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkD, linkPosition, transform.rotation);
                             break;
                         case 'E':
                         case 'e':
-                            DrawLine = (GameObject)Instantiate(LinkE, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkE, linkPosition, transform.rotation);
                             break;
                         case 'F':
                         case 'f':
-                            DrawLine = (GameObject)Instantiate(LinkF, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkF, linkPosition, transform.rotation);
                             break;
                         case 'G':
                         case 'g':
-                            DrawLine = (GameObject)Instantiate(LinkG, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkG, linkPosition, transform.rotation);
                             break;
                         case 'H':
                         case 'h':
-                            DrawLine = (GameObject)Instantiate(LinkH, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkH, linkPosition, transform.rotation);
                             break;
                         case 'I':
                         case 'i':
-                            DrawLine = (GameObject)Instantiate(LinkI, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkI, linkPosition, transform.rotation);
                             break;
                         case 'J':
                         case 'j':
-                            DrawLine = (GameObject)Instantiate(LinkJ, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkJ, linkPosition, transform.rotation);
                             break;
                         case 'K':
                         case 'k':
-                            DrawLine = (GameObject)Instantiate(LinkK, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkK, linkPosition, transform.rotation);
                             break;
                         case 'L':
                         case 'l':
-                            DrawLine = (GameObject)Instantiate(LinkL, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkL, linkPosition, transform.rotation);
                             break;
                         case 'M':
                         case 'm':
-                            DrawLine = (GameObject)Instantiate(LinkM, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkM, linkPosition, transform.rotation);
                             break;
                         case 'N':
                         case 'n':
-                            DrawLine = (GameObject)Instantiate(LinkN, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkN, linkPosition, transform.rotation);
                             break;
                         case 'O':
                         case 'o':
-                            DrawLine = (GameObject)Instantiate(LinkO, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkO, linkPosition, transform.rotation);
                             break;
                         case 'P':
                         case 'p':
-                            DrawLine = (GameObject)Instantiate(LinkP, linkPosition, transform.rotation);
+                            DrawLine = Instantiate(LinkP, linkPosition, transform.rotation);
                             break;
                     }
                     //check horizontal or vertical position
