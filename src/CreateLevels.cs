@@ -121,9 +121,9 @@ public class CreateLevels : MonoBehaviour {
         string sFilename = "LinkLevels";  //name of the file
 
         //load the file
-        TextAsset t1 = Resources.Load(sFilename) as TextAsset;
+        TextAsset textAsset = Resources.Load(sFilename) as TextAsset;
         //store contain of textasset in leveldatabyline
-        leveldatabyline = t1.text.Split('\n');
+        leveldatabyline = textAsset.text.Split('\n');
 
         for (int i = 0; i < leveldatabyline.Length; i++)
         {
@@ -674,11 +674,11 @@ public class CreateLevels : MonoBehaviour {
         if (startObject != null && endObject != null)
         {
             GameObject DuplicateLine = GameObject.Find("Line" + startObject.name.Substring(1) + "-" + endObject.name.Substring(1));
-            GameObject DuplicateLine1 = GameObject.Find("Line" + endObject.name.Substring(1) + "-" + startObject.name.Substring(1));
+            GameObject lineReverse = GameObject.Find("Line" + endObject.name.Substring(1) + "-" + startObject.name.Substring(1));
 
-            if (DuplicateLine1!=null)
+            if (lineReverse!=null)
             {
-                Destroy(DuplicateLine1);
+                Destroy(lineReverse);
 
                 if (char.IsLower(GameData[int.Parse(startObject.name.Substring(1))]))
                 {
