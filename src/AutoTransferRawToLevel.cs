@@ -169,7 +169,7 @@ public class AutoTransferRawToLevel : MonoBehaviour {
           this.previousBlankPosition = -1;
           this.previousPositionAll = new List<string>();
           this.previousMoves = new List<string>();
-          this.Dimension = (int) Mathf.Sqrt((float) this.CurrentLevelData.Length);
+          this.Dimension = (int) Mathf.Sqrt(this.CurrentLevelData.Length);
           this.RawData = this.CurrentLevelData.ToCharArray();
           int num1 = -1;
           int num2 = -1;
@@ -181,7 +181,7 @@ public class AutoTransferRawToLevel : MonoBehaviour {
           bool flag = false;
           for (int index2 = 65; index2 < 65 + this.CurrentLevelData.Length - 1; ++index2) {
             for (int index3 = 0; index3 < this.RawData.Length; ++index3) {
-              if ((int) this.RawData[index3] == index2) {
+              if (this.RawData[index3] == index2) {
                 num1 = num2;
                 num2 = index3;
                 if (num1 != -1 && num2 != -1) {
@@ -403,7 +403,7 @@ public class AutoTransferRawToLevel : MonoBehaviour {
                     moveDirection = 'D';
                     break;
             }
-            RaycastHit2D hitObj = Physics2D.Raycast(new Vector2((float) (ManualSelectItem % this.Dimension) + this.StartPositionX, this.StartPositionY - (float) (ManualSelectItem / this.Dimension)), new Vector2((float) (ManualSelectItem % this.Dimension) + this.StartPositionX + 0.1f, this.StartPositionY - (float) (ManualSelectItem / this.Dimension)));
+            RaycastHit2D hitObj = Physics2D.Raycast(new Vector2((ManualSelectItem % this.Dimension) + this.StartPositionX, this.StartPositionY - (ManualSelectItem / this.Dimension)), new Vector2((ManualSelectItem % this.Dimension) + this.StartPositionX + 0.1f, this.StartPositionY - (ManualSelectItem / this.Dimension)));
             if (hitObj.collider != null) {
                 switch (moveDirection)
                 {
@@ -480,7 +480,7 @@ public class AutoTransferRawToLevel : MonoBehaviour {
         this.SquareCount = 0;
         for (int index1 = 0; index1 < this.currentAnswerdatabyline.Length; ++index1) {
             for (int index2 = 0; index2 < this.currentAnswerdatabyline[index1].Length; ++index2) {
-                Vector3 position = new Vector3(this.StartPositionX + (float)index2, this.StartPositionY - (float)index1, -3f);
+                Vector3 position = new Vector3(this.StartPositionX + index2, this.StartPositionY - index1, -3f);
                 switch (this.currentAnswerdatabyline[index1].Substring(index2, 1)) {
                     case "#":
                         break;
@@ -620,9 +620,7 @@ public class AutoTransferRawToLevel : MonoBehaviour {
             this.LevelData[index1] = this.LevelData[num1];
             this.LevelData[num1] = '#';
             this.previousPositionAll.Add(new string(this.LevelData));
-            AutoTransferRawToLevel transferRawToLevel = this;
-            string str = transferRawToLevel.SliderLevelSolution + num1 + ":" + index1 + ",";
-            transferRawToLevel.SliderLevelSolution = str;
+            this.SliderLevelSolution += num1 + ":" + index1 + ",";
             this.previousMoves.Add(num1 + ":" + index1);
             if (num2 > this.differenceWithOriginal)
                 this.differenceWithOriginal = num2;
@@ -654,13 +652,10 @@ public class AutoTransferRawToLevel : MonoBehaviour {
       if (!this.CheckIfInpreviousPositionAll(this.ManualSelectBlank, this.ManualSelectItem) && !this.CheckIfInpreviousMoves(this.ManualSelectBlank, this.ManualSelectItem) && this.CheckDifferenceThanOriginal(this.ManualSelectBlank, this.ManualSelectItem) >= this.differenceWithOriginal) {
         char moveDirection = 'L';
         int num = this.CheckDifferenceThanOriginal(this.ManualSelectBlank, this.ManualSelectItem);
-        char chr = this.LevelData[this.ManualSelectItem];
-        this.LevelData[this.ManualSelectBlank] = chr;
+        this.LevelData[this.ManualSelectBlank] = this.LevelData[this.ManualSelectItem];
         this.LevelData[this.ManualSelectItem] = '#';
         this.previousPositionAll.Add(new string(this.LevelData));
-        AutoTransferRawToLevel transferRawToLevel = this;
-        string str = transferRawToLevel.SliderLevelSolution + this.ManualSelectItem + ":" + this.ManualSelectBlank + ",";
-        transferRawToLevel.SliderLevelSolution = str;
+        this.SliderLevelSolution += this.ManualSelectItem + ":" + this.ManualSelectBlank + ",";
         this.previousMoves.Add(this.ManualSelectItem + ":" + this.ManualSelectBlank);
         if (num > this.differenceWithOriginal)
           this.differenceWithOriginal = num;
@@ -680,8 +675,8 @@ public class AutoTransferRawToLevel : MonoBehaviour {
         }
 
         RaycastHit2D raycastHit2D = Physics2D.Raycast(
-          new Vector2((float) (this.ManualSelectItem % this.Dimension) + this.StartPositionX, this.StartPositionY - (float) (this.ManualSelectItem / this.Dimension)),
-          new Vector2((float) (this.ManualSelectItem % this.Dimension) + this.StartPositionX + 0.1f, StartPositionY - (float) (this.ManualSelectItem / this.Dimension)));
+          new Vector2((this.ManualSelectItem % this.Dimension) + this.StartPositionX, this.StartPositionY - (this.ManualSelectItem / this.Dimension)),
+          new Vector2((this.ManualSelectItem % this.Dimension) + this.StartPositionX + 0.1f, StartPositionY - (this.ManualSelectItem / this.Dimension)));
         if (raycastHit2D.collider != null) {
           switch (moveDirection) {
             case 'D':
@@ -859,8 +854,8 @@ public class AutoTransferRawToLevel : MonoBehaviour {
       Debug.Log("Start Y:" + this.StartPositionY);
       for (int index1 = 0; index1 < this.currentLeveldatabyline.Length; ++index1) {
         for (int index2 = 0; index2 < this.currentLeveldatabyline[index1].Length; ++index2) {
-          Vector3 position1 = new Vector3(this.StartPositionX + (float) index2, this.StartPositionY - (float) index1, -3f);
-          Vector3 position2 = new Vector3(this.StartPositionX + (float) index2, this.StartPositionY - (float) index1, -1f);
+          Vector3 position1 = new Vector3(this.StartPositionX + index2, this.StartPositionY - index1, -3f);
+          Vector3 position2 = new Vector3(this.StartPositionX + index2, this.StartPositionY - index1, -1f);
           GameObject gameObject1 = UnityEngine.Object.Instantiate<GameObject>(this.Square, position2, this.transform.rotation);
           gameObject1.name = "S" + this.SquareCount;
           switch (this.currentLeveldatabyline[index1].Substring(index2, 1)) {
