@@ -171,8 +171,8 @@ public class AutoTransferRawToLevel : MonoBehaviour {
           this.previousMoves = new List<string>();
           this.Dimension = (int) Mathf.Sqrt(this.CurrentLevelData.Length);
           this.RawData = this.CurrentLevelData.ToCharArray();
-          int num1 = -1;
-          int num2 = -1;
+          int tempPosition1 = -1;
+          int tempPosition2 = -1;
           this.Position = new char[this.CurrentLevelData.Length, 2];
           for (int index2 = 0; index2 < this.CurrentLevelData.Length; ++index2) {
             this.Position[index2, 0] = '#';
@@ -182,24 +182,24 @@ public class AutoTransferRawToLevel : MonoBehaviour {
           for (int index2 = 65; index2 < 65 + this.CurrentLevelData.Length - 1; ++index2) {
             for (int index3 = 0; index3 < this.RawData.Length; ++index3) {
               if (this.RawData[index3] == index2) {
-                num1 = num2;
-                num2 = index3;
-                if (num1 != -1 && num2 != -1) {
-                  if (num2 - num1 == 1) {
-                    this.Position[num1, 1] = 'R';
-                    this.Position[num2, 0] = 'L';
+                tempPosition1 = tempPosition2;
+                tempPosition2 = index3;
+                if (tempPosition1 != -1 && tempPosition2 != -1) {
+                  if (tempPosition2 - tempPosition1 == 1) {
+                    this.Position[tempPosition1, 1] = 'R';
+                    this.Position[tempPosition2, 0] = 'L';
                   }
-                  else if (num2 - num1 == -1) {
-                    this.Position[num1, 1] = 'L';
-                    this.Position[num2, 0] = 'R';
+                  else if (tempPosition2 - tempPosition1 == -1) {
+                    this.Position[tempPosition1, 1] = 'L';
+                    this.Position[tempPosition2, 0] = 'R';
                   }
-                  else if (num2 - num1 == this.Dimension) {
-                    this.Position[num1, 1] = 'D';
-                    this.Position[num2, 0] = 'U';
+                  else if (tempPosition2 - tempPosition1 == this.Dimension) {
+                    this.Position[tempPosition1, 1] = 'D';
+                    this.Position[tempPosition2, 0] = 'U';
                   }
-                  else if (num2 - num1 == -this.Dimension) {
-                    this.Position[num1, 1] = 'U';
-                    this.Position[num2, 0] = 'D';
+                  else if (tempPosition2 - tempPosition1 == -this.Dimension) {
+                    this.Position[tempPosition1, 1] = 'U';
+                    this.Position[tempPosition2, 0] = 'D';
                   }
                 }
                 flag = true;
@@ -209,87 +209,87 @@ public class AutoTransferRawToLevel : MonoBehaviour {
               break;
           }
           this.LevelData = new char[this.CurrentLevelData.Length];
-          int num3 = 0;
+          int tempWire1 = 0;
           for (int index2 = 0; index2 < this.CurrentLevelData.Length; ++index2) {
             if (this.Position[index2, 0] == '#' && this.Position[index2, 1] == 'U') {
               this.LevelData[index2] = 'u';
-              ++num3;
+              ++tempWire1;
             }
             else if (this.Position[index2, 0] == '#' && this.Position[index2, 1] == 'D') {
               this.LevelData[index2] = 'd';
-              ++num3;
+              ++tempWire1;
             }
             else if (this.Position[index2, 0] == '#' && this.Position[index2, 1] == 'L') {
               this.LevelData[index2] = 'l';
-              ++num3;
+              ++tempWire1;
             }
 
             else if (this.Position[index2, 0] == '#' && this.Position[index2, 1] == 'R') {
               this.LevelData[index2] = 'r';
-              ++num3;
+              ++tempWire1;
             }
 
             else if (this.Position[index2, 0] == 'U' && this.Position[index2, 1] == '#') {
               this.LevelData[index2] = 'U';
-              ++num3;
+              ++tempWire1;
             }
             else if (this.Position[index2, 0] == 'D' && this.Position[index2, 1] == '#') {
               this.LevelData[index2] = 'D';
-              ++num3;
+              ++tempWire1;
             }
             else if (this.Position[index2, 0] == 'L' && this.Position[index2, 1] == '#') {
               this.LevelData[index2] = 'L';
-              ++num3;
+              ++tempWire1;
             }
 
             else if (this.Position[index2, 0] == 'R' && this.Position[index2, 1] == '#') {
               this.LevelData[index2] = 'R';
-              ++num3;
+              ++tempWire1;
             }
 
             else if (this.Position[index2, 0] == 'R' && this.Position[index2, 1] == 'L'
                          || this.Position[index2, 0] == 'L' && this.Position[index2, 1] == 'R') {
               this.LevelData[index2] = 'H';
-              ++num3;
+              ++tempWire1;
             }
 
             else if (this.Position[index2, 0] == 'U' && this.Position[index2, 1] == 'D'
                          || this.Position[index2, 0] == 'D' && this.Position[index2, 1] == 'U') {
               this.LevelData[index2] = 'V';
-              ++num3;
+              ++tempWire1;
             }
 
             else if (this.Position[index2, 0] == 'R' && this.Position[index2, 1] == 'D'
                          || this.Position[index2, 0] == 'D' && this.Position[index2, 1] == 'R') {
               this.LevelData[index2] = 'W';
-              ++num3;
+              ++tempWire1;
             }
 
             else if (this.Position[index2, 0] == 'L' && this.Position[index2, 1] == 'D'
                          || this.Position[index2, 0] == 'D' && this.Position[index2, 1] == 'L') {
               this.LevelData[index2] = 'X';
-              ++num3;
+              ++tempWire1;
             }
 
             else if (this.Position[index2, 0] == 'R' && this.Position[index2, 1] == 'U'
                          || this.Position[index2, 0] == 'U' && this.Position[index2, 1] == 'R') {
               this.LevelData[index2] = 'Y';
-              ++num3;
+              ++tempWire1;
             }
 
             else if (this.Position[index2, 0] == 'L' && this.Position[index2, 1] == 'U'
                          || this.Position[index2, 0] == 'U' && this.Position[index2, 1] == 'L') {
               this.LevelData[index2] = 'Z';
-              ++num3;
+              ++tempWire1;
             }
             else
               this.LevelData[index2] = '#';
           }
-          int num4 = (this.CurrentLevelData.Length - num3) / 3;
-          if (num4 < 1)
-            num4 = 1;
-          else if (num4 > 4)
-            num4 = 4;
+          int blankNumbers = (this.CurrentLevelData.Length - tempWire1) / 3;
+          if (blankNumbers < 1)
+            blankNumbers = 1;
+          else if (blankNumbers > 4)
+            blankNumbers = 4;
           this.AnswerData = new char[this.CurrentLevelData.Length];
           for (int index2 = 0; index2 < this.AnswerData.Length; ++index2)
             this.AnswerData[index2] = this.LevelData[index2];
@@ -298,29 +298,29 @@ public class AutoTransferRawToLevel : MonoBehaviour {
             if (this.LevelData[index2] == '#' && this.checkNextSlideItem(index2))
               this.blankPositionNextSlideItem.Add(index2);
           }
-          List<int> intList = new List<int>();
+          List<int> blankPositionNextSlideItem2 = new List<int>();
           for (int index2 = 0; index2 < this.LevelData.Length; ++index2) {
             if (this.LevelData[index2] == '#' && this.checkNextSlideItem2(index2))
-              intList.Add(index2);
+              blankPositionNextSlideItem2.Add(index2);
           }
-          int[] numArray = new int[num4];
-          for (int index2 = 0; index2 < num4; ++index2)
-            numArray[index2] = -1;
-          for (int index2 = 0; index2 < num4; ++index2) {
+          int[] selectedBlank = new int[blankNumbers];
+          for (int index2 = 0; index2 < blankNumbers; ++index2)
+            selectedBlank[index2] = -1;
+          for (int index2 = 0; index2 < blankNumbers; ++index2) {
             if (index2 > 0) {
-              this.blankPositionNextSlideItem.Remove(numArray[index2 - 1]);
-              intList.Remove(numArray[index2 - 1]);
+              this.blankPositionNextSlideItem.Remove(selectedBlank[index2 - 1]);
+              blankPositionNextSlideItem2.Remove(selectedBlank[index2 - 1]);
             }
             if (this.blankPositionNextSlideItem.Count > 0)
-              numArray[index2] = this.blankPositionNextSlideItem[Random.Range(0, this.blankPositionNextSlideItem.Count)];
-            else if (intList.Count > 0)
-              numArray[index2] = intList[Random.Range(0, intList.Count)];
+              selectedBlank[index2] = this.blankPositionNextSlideItem[Random.Range(0, this.blankPositionNextSlideItem.Count)];
+            else if (blankPositionNextSlideItem2.Count > 0)
+              selectedBlank[index2] = blankPositionNextSlideItem2[Random.Range(0, blankPositionNextSlideItem2.Count)];
           }
           for (int index2 = 0; index2 < this.LevelData.Length; ++index2) {
             if (this.LevelData[index2] == '#') {
               bool flag2 = false;
-              for (int index3 = 0; index3 < num4; ++index3) {
-                if (numArray[index3] == index2)
+              for (int index3 = 0; index3 < blankNumbers; ++index3) {
+                if (selectedBlank[index3] == index2)
                   flag2 = true;
               }
               if (!flag2)
@@ -338,7 +338,7 @@ public class AutoTransferRawToLevel : MonoBehaviour {
           int fixedItem = this.ChangeSomeObjectsToFixed();
           if (fixedItem < 6)
           {
-            this.SaveLevelData(num3, fixedItem, sNum);
+            this.SaveLevelData(tempWire1, fixedItem, sNum);
             ++this.LevelCount;
           }
         }
@@ -347,14 +347,14 @@ public class AutoTransferRawToLevel : MonoBehaviour {
     }
 
     public int ChangeSomeObjectsToFixed() {
-        int num = 0;
+        int sixfixed = 0;
         for (int index = 0; index < this.LevelData.Length; ++index) {
           if ("BHVWXYZ".Contains(this.LevelData[index].ToString()) && this.LevelData[index] == this.OriginalLevelData[index] && (this.NoMoveRecord(index) && "HVWXYZ".Contains(this.LevelData[index].ToString()))) {
-            ++num;
+            ++sixfixed;
             this.LevelData[index] =char.ToLower(OriginalLevelData[index]);
           }
         }
-        return num;
+        return sixfixed;
     }
 
     private bool NoMoveRecord(int checkNumber) {
@@ -380,11 +380,11 @@ public class AutoTransferRawToLevel : MonoBehaviour {
 
     private IEnumerator StartAutoSolving() {
         yield return new WaitForSeconds(0.2f);
-        int num = this.AutoSolvingData.Length - 1;
-        while (num > -1) {
-            string slidemove = this.AutoSolvingData[num];
-            int ManualSelectBlank = int.Parse(this.AutoSolvingData[num].Substring(0, this.AutoSolvingData[num].IndexOf(':')));
-            int ManualSelectItem = int.Parse(this.AutoSolvingData[num].Substring(this.AutoSolvingData[num].IndexOf(':') + 1));
+        int index = this.AutoSolvingData.Length - 1;
+        while (index > -1) {
+            string slidemove = this.AutoSolvingData[index];
+            int ManualSelectBlank = int.Parse(this.AutoSolvingData[index].Substring(0, this.AutoSolvingData[index].IndexOf(':')));
+            int ManualSelectItem = int.Parse(this.AutoSolvingData[index].Substring(this.AutoSolvingData[index].IndexOf(':') + 1));
             char moveDirection = 'L';
             switch (ManualSelectItem - ManualSelectBlank) {
                 case -1:
@@ -422,33 +422,33 @@ public class AutoTransferRawToLevel : MonoBehaviour {
                 }
             }
             yield return new WaitForSeconds(1f);
-            --num;
+            --index;
         }
     }
 
     public int CheckDifferenceThanOriginal(int checkselectRandomNumber, int checkselectMoveNumber) {
         if (checkselectMoveNumber < 0 || checkselectMoveNumber > this.CurrentLevelData.Length - 1)
             return -1;
-        char[] chArray = new char[this.CurrentLevelData.Length];
+        char[] tempLevelData = new char[this.CurrentLevelData.Length];
         for (int index = 0; index < this.CurrentLevelData.Length; ++index)
-            chArray[index] = this.LevelData[index];
-        chArray[checkselectRandomNumber] = chArray[checkselectMoveNumber];
-        chArray[checkselectMoveNumber] = '#';
-        int num = 0;
+            tempLevelData[index] = this.LevelData[index];
+        tempLevelData[checkselectRandomNumber] = tempLevelData[checkselectMoveNumber];
+        tempLevelData[checkselectMoveNumber] = '#';
+        int tempDifference = 0;
         for (int index = 0; index < this.CurrentLevelData.Length; ++index) {
-            if (chArray[index] != this.OriginalLevelData[index])
-                ++num;
+            if (tempLevelData[index] != this.OriginalLevelData[index])
+                ++tempDifference;
         }
-        return num;
+        return tempDifference;
     }
 
     public bool CheckIfInpreviousPositionAll(int checkselectRandomNumber, int checkselectMoveNumber) {
-        char[] chArray = new char[this.CurrentLevelData.Length];
+        char[] tempLevelData = new char[this.CurrentLevelData.Length];
         for (int index = 0; index < this.CurrentLevelData.Length; ++index)
-            chArray[index] = this.LevelData[index];
-        chArray[checkselectRandomNumber] = chArray[checkselectMoveNumber];
-        chArray[checkselectMoveNumber] = '#';
-        return this.previousPositionAll.Contains(new string(chArray));
+            tempLevelData[index] = this.LevelData[index];
+        tempLevelData[checkselectRandomNumber] = tempLevelData[checkselectMoveNumber];
+        tempLevelData[checkselectMoveNumber] = '#';
+        return this.previousPositionAll.Contains(new string(tempLevelData));
     }
 
     public bool CheckIfInpreviousMoves(int checkselectRandomNumber, int checkselectMoveNumber)
@@ -464,11 +464,11 @@ public class AutoTransferRawToLevel : MonoBehaviour {
     public void UseLineHint() {
         this.currentAnswerdatabyline = new string[this.Dimension];
         for (int index1 = 0; index1 < this.Dimension; ++index1) {
-            string str = string.Empty;
+            string line = string.Empty;
             for (int index2 = index1 * this.Dimension; index2 < (index1 + 1) * this.Dimension; ++index2) {
-                str += this.AnswerData[index2];
+                line += this.AnswerData[index2];
             }
-            this.currentAnswerdatabyline[index1] = str;
+            this.currentAnswerdatabyline[index1] = line;
         }
 
         this.StartPositionX = -(this.Dimension / 2f) + 0.5f;
@@ -575,56 +575,56 @@ public class AutoTransferRawToLevel : MonoBehaviour {
     }
 
     public void RandomMove() {
-        List<int> intList1 = new List<int>();
+        List<int> canMoveItem = new List<int>();
         for (int index = 0; index < this.LevelData.Length; ++index) {
             if (this.LevelData[index] == '#' && this.checkNextSlideItem(index))
-                intList1.Add(index);
+                canMoveItem.Add(index);
         }
-        List<int> intList2 = new List<int>();
+        List<int> canMoveBlank = new List<int>();
         for (int index = 0; index < this.LevelData.Length; ++index) {
             if (this.LevelData[index] == '#')
-                intList2.Add(index);
+                canMoveBlank.Add(index);
         }
-        int index1 = -1;
-        if (intList1.Count > 0)
-            index1 = intList1[Random.Range(0, intList1.Count)];
-        else if (intList2.Count > 0)
-            index1 = intList2[Random.Range(0, intList2.Count)];
-        List<int> intList3 = new List<int>();
-        if (this.checkConnected(index1, index1 + 1) && "HVWXYZ".Contains(this.LevelData[index1 + 1].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 + 1) && !this.CheckIfInpreviousPositionAll(index1, index1 + 1)) && this.CheckDifferenceThanOriginal(index1, index1 + 1) >= this.differenceWithOriginal)
-            intList3.Add(index1 + 1);
-        if (this.checkConnected(index1, index1 - 1) && "HVWXYZ".Contains(this.LevelData[index1 - 1].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 - 1) && !this.CheckIfInpreviousPositionAll(index1, index1 - 1)) && this.CheckDifferenceThanOriginal(index1, index1 - 1) >= this.differenceWithOriginal)
-            intList3.Add(index1 - 1);
-        if (this.checkConnected(index1, index1 + this.Dimension) && "HVWXYZ".Contains(this.LevelData[index1 + this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 + this.Dimension) && !this.CheckIfInpreviousPositionAll(index1, index1 + this.Dimension)) && this.CheckDifferenceThanOriginal(index1, index1 + this.Dimension) >= this.differenceWithOriginal)
-            intList3.Add(index1 + this.Dimension);
-        if (this.checkConnected(index1, index1 - this.Dimension) && "HVWXYZ".Contains(this.LevelData[index1 - this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 - this.Dimension) && !this.CheckIfInpreviousPositionAll(index1, index1 - this.Dimension)) && this.CheckDifferenceThanOriginal(index1, index1 - this.Dimension) >= this.differenceWithOriginal)
-            intList3.Add(index1 - this.Dimension);
-        List<int> intList4 = new List<int>();
-        if (this.checkConnected(index1, index1 + 1) && "B".Contains(this.LevelData[index1 + 1].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 + 1) && !this.CheckIfInpreviousPositionAll(index1, index1 + 1)) && this.CheckDifferenceThanOriginal(index1, index1 + 1) >= this.differenceWithOriginal)
-            intList4.Add(index1 + 1);
-        if (this.checkConnected(index1, index1 - 1) && "B".Contains(this.LevelData[index1 - 1].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 - 1) && !this.CheckIfInpreviousPositionAll(index1, index1 - 1)) && this.CheckDifferenceThanOriginal(index1, index1 - 1) >= this.differenceWithOriginal)
-            intList4.Add(index1 - 1);
-        if (this.checkConnected(index1, index1 + this.Dimension) && "B".Contains(this.LevelData[index1 + this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 + this.Dimension) && !this.CheckIfInpreviousPositionAll(index1, index1 + this.Dimension)) && this.CheckDifferenceThanOriginal(index1, index1 + this.Dimension) >= this.differenceWithOriginal)
-            intList4.Add(index1 + this.Dimension);
-        if (this.checkConnected(index1, index1 - this.Dimension) && "B".Contains(this.LevelData[index1 - this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(index1, index1 - this.Dimension) && !this.CheckIfInpreviousPositionAll(index1, index1 - this.Dimension)) && this.CheckDifferenceThanOriginal(index1, index1 - this.Dimension) >= this.differenceWithOriginal)
-            intList4.Add(index1 - this.Dimension);
-        int num1 = -1;
-        if (intList3.Count > 0)
-            num1 = intList3[Random.Range(0, intList3.Count)];
-        else if (intList4.Count > 0)
-            num1 = intList4[Random.Range(0, intList4.Count)];
-        if (num1 != -1) {
-            this.previousBlankPosition = index1;
+        int selectRandomNumber = -1;
+        if (canMoveItem.Count > 0)
+            selectRandomNumber = canMoveItem[Random.Range(0, canMoveItem.Count)];
+        else if (canMoveBlank.Count > 0)
+            selectRandomNumber = canMoveBlank[Random.Range(0, canMoveBlank.Count)];
+        List<int> canMove = new List<int>();
+        if (this.checkConnected(selectRandomNumber, selectRandomNumber + 1) && "HVWXYZ".Contains(this.LevelData[selectRandomNumber + 1].ToString()) && (!this.CheckIfInpreviousMoves(selectRandomNumber, selectRandomNumber + 1) && !this.CheckIfInpreviousPositionAll(selectRandomNumber, selectRandomNumber + 1)) && this.CheckDifferenceThanOriginal(selectRandomNumber, selectRandomNumber + 1) >= this.differenceWithOriginal)
+            canMove.Add(selectRandomNumber + 1);
+        if (this.checkConnected(selectRandomNumber, selectRandomNumber - 1) && "HVWXYZ".Contains(this.LevelData[selectRandomNumber - 1].ToString()) && (!this.CheckIfInpreviousMoves(selectRandomNumber, selectRandomNumber - 1) && !this.CheckIfInpreviousPositionAll(selectRandomNumber, selectRandomNumber - 1)) && this.CheckDifferenceThanOriginal(selectRandomNumber, selectRandomNumber - 1) >= this.differenceWithOriginal)
+            canMove.Add(selectRandomNumber - 1);
+        if (this.checkConnected(selectRandomNumber, selectRandomNumber + this.Dimension) && "HVWXYZ".Contains(this.LevelData[selectRandomNumber + this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(selectRandomNumber, selectRandomNumber + this.Dimension) && !this.CheckIfInpreviousPositionAll(selectRandomNumber, selectRandomNumber + this.Dimension)) && this.CheckDifferenceThanOriginal(selectRandomNumber, selectRandomNumber + this.Dimension) >= this.differenceWithOriginal)
+            canMove.Add(selectRandomNumber + this.Dimension);
+        if (this.checkConnected(selectRandomNumber, selectRandomNumber - this.Dimension) && "HVWXYZ".Contains(this.LevelData[selectRandomNumber - this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(selectRandomNumber, selectRandomNumber - this.Dimension) && !this.CheckIfInpreviousPositionAll(selectRandomNumber, selectRandomNumber - this.Dimension)) && this.CheckDifferenceThanOriginal(selectRandomNumber, selectRandomNumber - this.Dimension) >= this.differenceWithOriginal)
+            canMove.Add(selectRandomNumber - this.Dimension);
+        List<int> canMove2 = new List<int>();
+        if (this.checkConnected(selectRandomNumber, selectRandomNumber + 1) && "B".Contains(this.LevelData[selectRandomNumber + 1].ToString()) && (!this.CheckIfInpreviousMoves(selectRandomNumber, selectRandomNumber + 1) && !this.CheckIfInpreviousPositionAll(selectRandomNumber, selectRandomNumber + 1)) && this.CheckDifferenceThanOriginal(selectRandomNumber, selectRandomNumber + 1) >= this.differenceWithOriginal)
+            canMove2.Add(selectRandomNumber + 1);
+        if (this.checkConnected(selectRandomNumber, selectRandomNumber - 1) && "B".Contains(this.LevelData[selectRandomNumber - 1].ToString()) && (!this.CheckIfInpreviousMoves(selectRandomNumber, selectRandomNumber - 1) && !this.CheckIfInpreviousPositionAll(selectRandomNumber, selectRandomNumber - 1)) && this.CheckDifferenceThanOriginal(selectRandomNumber, selectRandomNumber - 1) >= this.differenceWithOriginal)
+            canMove2.Add(selectRandomNumber - 1);
+        if (this.checkConnected(selectRandomNumber, selectRandomNumber + this.Dimension) && "B".Contains(this.LevelData[selectRandomNumber + this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(selectRandomNumber, selectRandomNumber + this.Dimension) && !this.CheckIfInpreviousPositionAll(selectRandomNumber, selectRandomNumber + this.Dimension)) && this.CheckDifferenceThanOriginal(selectRandomNumber, selectRandomNumber + this.Dimension) >= this.differenceWithOriginal)
+            canMove2.Add(selectRandomNumber + this.Dimension);
+        if (this.checkConnected(selectRandomNumber, selectRandomNumber - this.Dimension) && "B".Contains(this.LevelData[selectRandomNumber - this.Dimension].ToString()) && (!this.CheckIfInpreviousMoves(selectRandomNumber, selectRandomNumber - this.Dimension) && !this.CheckIfInpreviousPositionAll(selectRandomNumber, selectRandomNumber - this.Dimension)) && this.CheckDifferenceThanOriginal(selectRandomNumber, selectRandomNumber - this.Dimension) >= this.differenceWithOriginal)
+            canMove2.Add(selectRandomNumber - this.Dimension);
+        int selectMoveNumber = -1;
+        if (canMove.Count > 0)
+            selectMoveNumber = canMove[Random.Range(0, canMove.Count)];
+        else if (canMove2.Count > 0)
+            selectMoveNumber = canMove2[Random.Range(0, canMove2.Count)];
+        if (selectMoveNumber != -1) {
+            this.previousBlankPosition = selectRandomNumber;
             char moveDirection = 'L';
-            int num2 = this.CheckDifferenceThanOriginal(index1, num1);
-            this.LevelData[index1] = this.LevelData[num1];
-            this.LevelData[num1] = '#';
+            int tempDifference = this.CheckDifferenceThanOriginal(selectRandomNumber, selectMoveNumber);
+            this.LevelData[selectRandomNumber] = this.LevelData[selectMoveNumber];
+            this.LevelData[selectMoveNumber] = '#';
             this.previousPositionAll.Add(new string(this.LevelData));
-            this.SliderLevelSolution += num1 + ":" + index1 + ",";
-            this.previousMoves.Add(num1 + ":" + index1);
-            if (num2 > this.differenceWithOriginal)
-                this.differenceWithOriginal = num2;
-            switch (num1 - index1) {
+            this.SliderLevelSolution += selectMoveNumber + ":" + selectRandomNumber + ",";
+            this.previousMoves.Add(selectMoveNumber + ":" + selectRandomNumber);
+            if (tempDifference > this.differenceWithOriginal)
+                this.differenceWithOriginal = tempDifference;
+            switch (selectMoveNumber - selectRandomNumber) {
                 case -1:
                     moveDirection = 'R';
                     break;
@@ -651,14 +651,14 @@ public class AutoTransferRawToLevel : MonoBehaviour {
         return;
       if (!this.CheckIfInpreviousPositionAll(this.ManualSelectBlank, this.ManualSelectItem) && !this.CheckIfInpreviousMoves(this.ManualSelectBlank, this.ManualSelectItem) && this.CheckDifferenceThanOriginal(this.ManualSelectBlank, this.ManualSelectItem) >= this.differenceWithOriginal) {
         char moveDirection = 'L';
-        int num = this.CheckDifferenceThanOriginal(this.ManualSelectBlank, this.ManualSelectItem);
+        int tempDifference = this.CheckDifferenceThanOriginal(this.ManualSelectBlank, this.ManualSelectItem);
         this.LevelData[this.ManualSelectBlank] = this.LevelData[this.ManualSelectItem];
         this.LevelData[this.ManualSelectItem] = '#';
         this.previousPositionAll.Add(new string(this.LevelData));
         this.SliderLevelSolution += this.ManualSelectItem + ":" + this.ManualSelectBlank + ",";
         this.previousMoves.Add(this.ManualSelectItem + ":" + this.ManualSelectBlank);
-        if (num > this.differenceWithOriginal)
-          this.differenceWithOriginal = num;
+        if (tempDifference > this.differenceWithOriginal)
+          this.differenceWithOriginal = tempDifference;
         switch (this.ManualSelectItem - this.ManualSelectBlank) {
           case -1:
             moveDirection = 'R';
@@ -733,51 +733,51 @@ public class AutoTransferRawToLevel : MonoBehaviour {
     }
 
     public void WriteLevelData(char[] leveldata, char[] solutiondata, int LevelLength) {
-        int num = 0;
+        int LevelNumber = 0;
         switch (LevelLength)
         {
           case 4:
-            num = this.LevelCountLevel4;
+            LevelNumber = this.LevelCountLevel4;
             break;
           case 5:
-            num = this.LevelCountLevel5;
+            LevelNumber = this.LevelCountLevel5;
             break;
           case 6:
-            num = this.LevelCountLevel6;
+            LevelNumber = this.LevelCountLevel6;
             break;
           case 7:
-            num = this.LevelCountLevel7;
+            LevelNumber = this.LevelCountLevel7;
             break;
           case 8:
-            num = this.LevelCountLevel8;
+            LevelNumber = this.LevelCountLevel8;
             break;
           case 9:
-            num = this.LevelCountLevel9;
+            LevelNumber = this.LevelCountLevel9;
             break;
           case 10:
-            num = this.LevelCountLevel10;
+            LevelNumber = this.LevelCountLevel10;
             break;
           case 11:
-            num = this.LevelCountLevel11;
+            LevelNumber = this.LevelCountLevel11;
             break;
           case 12:
-            num = this.LevelCountLevel12;
+            LevelNumber = this.LevelCountLevel12;
             break;
           case 13:
-            num = this.LevelCountLevel13;
+            LevelNumber = this.LevelCountLevel13;
             break;
           case 14:
-            num = this.LevelCountLevel14;
+            LevelNumber = this.LevelCountLevel14;
             break;
           case 15:
-            num = this.LevelCountLevel15;
+            LevelNumber = this.LevelCountLevel15;
             break;
         }
         using (FileStream fileStream = new FileStream(Application.persistentDataPath + "/PipeLevel" + LevelLength + ".txt", FileMode.Append, FileAccess.Write))
         {
           using (StreamWriter streamWriter = new StreamWriter(fileStream))
           {
-            streamWriter.WriteLine("Level " + num);
+            streamWriter.WriteLine("Level " + LevelNumber);
             streamWriter.WriteLine(leveldata);
             streamWriter.WriteLine(string.Empty);
             switch (LevelLength)
@@ -837,10 +837,10 @@ public class AutoTransferRawToLevel : MonoBehaviour {
     public void CreateLevel() {
       this.currentLeveldatabyline = new string[this.Dimension];
       for (int index1 = 0; index1 < this.Dimension; ++index1) {
-        string str = string.Empty;
+        string line = string.Empty;
         for (int index2 = index1 * this.Dimension; index2 < (index1 + 1) * this.Dimension; ++index2)
-          str += this.LevelData[index2];
-        this.currentLeveldatabyline[index1] = str;
+          line += this.LevelData[index2];
+        this.currentLeveldatabyline[index1] = line;
       }
 
       this.StartPositionX = -(this.Dimension / 2f) + 0.5f;
