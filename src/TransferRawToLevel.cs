@@ -317,15 +317,15 @@ public class TransferRawToLevel : MonoBehaviour {
 		for (int i = 0; i < LevelData.Length; i++) {
 			
 			if (LevelData[i]=='#') {
-				bool notCurrentBlankNumbers = false;
+				bool isChosenBlank = false;
 				for (int j = 0; j < blankNumbers; j++) {
 					
 					if (blankPosition [j] == i) {
-						notCurrentBlankNumbers = true;
+						isChosenBlank = true;
 					}
 				}
 
-				if (notCurrentBlankNumbers == false) {
+				if (isChosenBlank == false) {
 					LevelData [i] = 'B';
 				}
 
@@ -707,7 +707,7 @@ public class TransferRawToLevel : MonoBehaviour {
 		if (selectMoveNumber != -1) {
 			
 			previousBlankPosition = selectRandomNumber;
-			int tempCount	= CheckDifferenceThanOriginal(selectRandomNumber,selectMoveNumber);
+			int tempDifference	= CheckDifferenceThanOriginal(selectRandomNumber,selectMoveNumber);
 
 			//Update LevelData
 			char moveDirection  = 'L';
@@ -721,8 +721,8 @@ public class TransferRawToLevel : MonoBehaviour {
 
 
 
-			if (tempCount > differenceWithOriginal) {
-				differenceWithOriginal = tempCount;
+			if (tempDifference > differenceWithOriginal) {
+				differenceWithOriginal = tempDifference;
 			}
 
 
@@ -769,7 +769,7 @@ public class TransferRawToLevel : MonoBehaviour {
 				&&CheckDifferenceThanOriginal(ManualSelectBlank, ManualSelectItem) >= differenceWithOriginal
 				&& checkConnected (ManualSelectBlank, ManualSelectItem) && LevelData [ManualSelectBlank] == '#' ) {
 				Debug.Log ("P2");
-				int tempCount	= CheckDifferenceThanOriginal(ManualSelectBlank ,ManualSelectItem);
+				int tempDifference	= CheckDifferenceThanOriginal(ManualSelectBlank ,ManualSelectItem);
 
 				//Update LevelData
 				char moveDirection  = 'L';
@@ -781,8 +781,8 @@ public class TransferRawToLevel : MonoBehaviour {
 				previousMoves.Add (ManualSelectItem.ToString ()+":"+ManualSelectBlank.ToString ()) ;
 
 
-				if (tempCount > differenceWithOriginal) {
-					differenceWithOriginal = tempCount;
+				if (tempDifference > differenceWithOriginal) {
+					differenceWithOriginal = tempDifference;
 				}
 
 				switch (ManualSelectItem - ManualSelectBlank){
