@@ -132,7 +132,7 @@ public class TransferRawToLevel : MonoBehaviour {
 
 
 
-		TextAsset asset = (TextAsset)Resources.Load("RawLevels_5x5_S0") as TextAsset;
+		TextAsset asset = (TextAsset)Resources.Load("RawLevels_5x5_S0");
 
 
 
@@ -170,7 +170,7 @@ public class TransferRawToLevel : MonoBehaviour {
 
 
 
-				if(RawData[a]== (ushort)Component) {
+				if(RawData[a]== Component) {
 					
 					previousPoint = point;
 
@@ -489,102 +489,102 @@ public class TransferRawToLevel : MonoBehaviour {
 				case "B":
 					break;
 				case "u":{
-						GameObject Com = (GameObject)Instantiate (Hint_u, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_u, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "d":{
-						GameObject Com = (GameObject)Instantiate (Hint_d, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_d, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "l":{
-						GameObject Com = (GameObject)Instantiate (Hint_l, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_l, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "r":{
-						GameObject Com = (GameObject)Instantiate (Hint_r, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_r, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "U":{
-						GameObject Com = (GameObject)Instantiate (Hint_U, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_U, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "D":{
-						GameObject Com = (GameObject)Instantiate (Hint_D, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_D, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "L":{
-						GameObject Com = (GameObject)Instantiate (Hint_L, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_L, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "R":{
-						GameObject Com = (GameObject)Instantiate (Hint_R, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_R, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "h":{
-						GameObject Com = (GameObject)Instantiate (Hint_h, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_h, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "v":{
-						GameObject Com = (GameObject)Instantiate (Hint_v, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_v, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}		
 				case "w":{
-						GameObject Com = (GameObject)Instantiate (Hint_w, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_w, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "x":{
-						GameObject Com = (GameObject)Instantiate (Hint_x, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_x, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "y":{
-						GameObject Com = (GameObject)Instantiate (Hint_y, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_y, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "z":{
-						GameObject Com = (GameObject)Instantiate (Hint_z, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_z, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "H":{
-						GameObject Com = (GameObject)Instantiate (Hint_H, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_H, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "V":{
-						GameObject Com = (GameObject)Instantiate (Hint_V, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_V, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "W":{
-						GameObject Com = (GameObject)Instantiate (Hint_W, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_W, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "X":{
-						GameObject Com = (GameObject)Instantiate (Hint_X, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_X, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "Y":{
-						GameObject Com = (GameObject)Instantiate (Hint_Y, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_Y, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "Z":{
-						GameObject Com = (GameObject)Instantiate (Hint_Z, pos, transform.rotation);
+						GameObject Com = Instantiate (Hint_Z, pos, transform.rotation);
 						Com.name = "Hint" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}			
@@ -1031,7 +1031,7 @@ public class TransferRawToLevel : MonoBehaviour {
 				Vector3 posCom = new Vector3 (StartPositionX + j, StartPositionY - i, -3);
 				Vector3 pos = new Vector3 (StartPositionX + j, StartPositionY - i, -1);
 
-				GameObject Sq = (GameObject)Instantiate (Square, pos, transform.rotation);
+				GameObject Sq = Instantiate (Square, pos, transform.rotation);
 				Sq.name = "S"+ SquareCount;
 
 
@@ -1041,107 +1041,107 @@ public class TransferRawToLevel : MonoBehaviour {
 				case "b":
 					break;
 				case "u":{
-						GameObject Com = (GameObject)Instantiate (Component_u, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_u, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "d":{
-						GameObject Com = (GameObject)Instantiate (Component_d, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_d, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "l":{
-						GameObject Com = (GameObject)Instantiate (Component_l, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_l, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "r":{
-						GameObject Com = (GameObject)Instantiate (Component_r, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_r, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "U":{
-						GameObject Com = (GameObject)Instantiate (Component_U, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_U, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "D":{
-						GameObject Com = (GameObject)Instantiate (Component_D, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_D, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "L":{
-						GameObject Com = (GameObject)Instantiate (Component_L, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_L, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "R":{
-						GameObject Com = (GameObject)Instantiate (Component_R, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_R, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "B":{
-						GameObject Com = (GameObject)Instantiate (Component_B, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_B, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}
 				case "h":{
-						GameObject Com = (GameObject)Instantiate (Component_h, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_h, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "v":{
-						GameObject Com = (GameObject)Instantiate (Component_v, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_v, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}		
 				case "w":{
-						GameObject Com = (GameObject)Instantiate (Component_w, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_w, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "x":{
-						GameObject Com = (GameObject)Instantiate (Component_x, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_x, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "y":{
-						GameObject Com = (GameObject)Instantiate (Component_y, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_y, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "z":{
-						GameObject Com = (GameObject)Instantiate (Component_z, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_z, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "H":{
-						GameObject Com = (GameObject)Instantiate (Component_H, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_H, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "V":{
-						GameObject Com = (GameObject)Instantiate (Component_V, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_V, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "W":{
-						GameObject Com = (GameObject)Instantiate (Component_W, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_W, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "X":{
-						GameObject Com = (GameObject)Instantiate (Component_X, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_X, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "Y":{
-						GameObject Com = (GameObject)Instantiate (Component_Y, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_Y, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}	
 				case "Z":{
-						GameObject Com = (GameObject)Instantiate (Component_Z, posCom, transform.rotation);
+						GameObject Com = Instantiate (Component_Z, posCom, transform.rotation);
 						Com.name = "Component" + SquareCount+"_"+ i+"_"+j;
 						break;
 					}			
