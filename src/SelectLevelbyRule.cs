@@ -41,21 +41,21 @@ public class SelectLevelbyRule : MonoBehaviour {
         {
             if(rawdata.Substring(i,1)=="#")
             {
-                int tmpcount = 0;
-                int[] tmpintarr = { i + 1, i -1, i + Dimension, i -Dimension };
+                int filledNeighbours = 0;
+                int[] neighbours = { i + 1, i -1, i + Dimension, i -Dimension };
                 for (int j = 0; j < 4; j++)
                 {
                     // checkConnected runs first, so the && stops before Substring receives an
                     // index outside the board, such as -1 or 36.
-                    if (checkConnected(i, tmpintarr[j]) && rawdata.Substring(tmpintarr[j], 1) != "#")
+                    if (checkConnected(i, neighbours[j]) && rawdata.Substring(neighbours[j], 1) != "#")
                     {
-                        tmpcount++;
+                        filledNeighbours++;
                     }
                 }
 
-                if(tmpcount>1)
+                if(filledNeighbours>1)
                 {
-                    count += tmpcount;
+                    count += filledNeighbours;
                 }
             }
         }
@@ -73,17 +73,17 @@ public class SelectLevelbyRule : MonoBehaviour {
         {
             if (rawdata.Substring(i, 1) == "#")
             {
-                int tmpcount = 0;
-                int[] tmpintarr = { i + 1, i - 1, i + Dimension, i - Dimension };
+                int filledNeighbours = 0;
+                int[] neighbours = { i + 1, i - 1, i + Dimension, i - Dimension };
                 for (int j = 0; j < 4; j++)
                 {
-                    if (checkConnected(i, tmpintarr[j]) && rawdata.Substring(tmpintarr[j], 1) != "#")
+                    if (checkConnected(i, neighbours[j]) && rawdata.Substring(neighbours[j], 1) != "#")
                     {
-                        tmpcount++;
+                        filledNeighbours++;
                     }
                 }
 
-                if (tmpcount==4)
+                if (filledNeighbours==4)
                 {
                     count++;
                 }
@@ -197,14 +197,14 @@ public class SelectLevelbyRule : MonoBehaviour {
         string[] tmparr = new string[Dimension];
         for (int i = 0; i < Dimension; i++)
         {
-            string tmp = string.Empty;
+            string line = string.Empty;
 
             for (int j = (i * Dimension); j < ((i + 1) * Dimension); j++)
             {
 
-                tmp += rawdata.Substring(j, 1);
+                line += rawdata.Substring(j, 1);
             }
-            Debug.Log(tmp);
+            Debug.Log(line);
 
         }
     }
@@ -214,16 +214,16 @@ public class SelectLevelbyRule : MonoBehaviour {
     /// </summary>
     public int GetStartNext(string rawdata, int startposition)
     {
-        int tmpcount = 0;
-        int[] tmpintarr = { startposition + 1, startposition - 1, startposition + Dimension, startposition - Dimension };
+        int filledNeighbours = 0;
+        int[] neighbours = { startposition + 1, startposition - 1, startposition + Dimension, startposition - Dimension };
         for (int j = 0; j < 4; j++)
         {
-            if (checkConnected(startposition, tmpintarr[j]) && rawdata.Substring(tmpintarr[j], 1) != "#")
+            if (checkConnected(startposition, neighbours[j]) && rawdata.Substring(neighbours[j], 1) != "#")
             {
-                tmpcount++;
+                filledNeighbours++;
             }
         }
-        return tmpcount;
+        return filledNeighbours;
     }
 
     /// <summary>
