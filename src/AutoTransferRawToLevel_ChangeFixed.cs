@@ -185,7 +185,7 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
                 Position[i1, 0] = '#';
                 Position[i1, 1] = '#';
             }
-            bool flag = false;
+            bool loopStop = false;
             for (int j = 'A'; j < 'P'; j++) {
                 for (int i1 = 0; i1 < RawData.Length; i1++) {
                     if (RawData[i1] == j) {
@@ -216,10 +216,10 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
                                 Position[tempPosition2, 0] = 'D';
                             }
                         }
-                        flag = true;
+                        loopStop = true;
                     }
                 }
-                if (!flag) {
+                if (!loopStop) {
                     break;
                 }
             }
@@ -307,10 +307,10 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
                 }
             }
 
-            List<int> RemoveblankPositionNextSlideItem2 = new List<int>();
+            List<int> blankPositionNextSlideItem2 = new List<int>();
             for (int idx = 0; idx < LevelData.Length; idx++) {
                 if (LevelData[idx] == '#' && checkNextSlideItem2(idx)) {
-                    RemoveblankPositionNextSlideItem2.Add(idx);
+                    blankPositionNextSlideItem2.Add(idx);
                 }
             }
 
@@ -324,25 +324,25 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
             for (int idx = 0; idx < blankNumbers; idx++) {
                 if (idx > 0) {
                     blankPositionNextSlideItem.Remove(selectedBlank[idx - 1]);
-                    RemoveblankPositionNextSlideItem2.Remove(selectedBlank[idx - 1]);
+                    blankPositionNextSlideItem2.Remove(selectedBlank[idx - 1]);
                 }
 
                 if (blankPositionNextSlideItem.Count > 0) {
                     selectedBlank[idx] = blankPositionNextSlideItem[UnityEngine.Random.Range(0, blankPositionNextSlideItem.Count)];
                 }
-                else if (RemoveblankPositionNextSlideItem2.Count > 0) {
-                    selectedBlank[idx] = RemoveblankPositionNextSlideItem2[UnityEngine.Random.Range(0, RemoveblankPositionNextSlideItem2.Count)];
+                else if (blankPositionNextSlideItem2.Count > 0) {
+                    selectedBlank[idx] = blankPositionNextSlideItem2[UnityEngine.Random.Range(0, blankPositionNextSlideItem2.Count)];
                 }
             }
             for (int idx = 0; idx < LevelData.Length; idx++) {
                 if (LevelData[idx] == '#') {
-                    bool flag2 = false;
+                    bool isSelectedBlank = false;
                     for (int idx2 = 0; idx2 < blankNumbers; idx2++) {
                         if (selectedBlank[idx2] == idx) {
-                            flag2 = true;
+                            isSelectedBlank = true;
                         }
                     }
-                    if (!flag2) {
+                    if (!isSelectedBlank) {
                         LevelData[idx] = 'B';
                     }
                 }
@@ -396,7 +396,6 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
         AutoSolvingData = SliderLevelSolution.Substring(0,SliderLevelSolution.Length-1).Split(',');
         for (int i = AutoSolvingData.Length - 1; i > -1; i--)
         {
-            string slidemove = AutoSolvingData[i];
             int ManualSelectBlank = int.Parse(AutoSolvingData[i].Substring(0, AutoSolvingData[i].IndexOf(':')));
             int ManualSelectItem = int.Parse(AutoSolvingData[i].Substring(AutoSolvingData[i].IndexOf(':') + 1));
 
@@ -429,7 +428,6 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
 
         for (int i = AutoSolvingData.Length - 1; i > -1; i--)
         {
-            string slidemove = AutoSolvingData[i];
             int ManualSelectBlank = int.Parse(AutoSolvingData[i].Substring(0, AutoSolvingData[i].IndexOf(':')));
             int ManualSelectItem = int.Parse(AutoSolvingData[i].Substring(AutoSolvingData[i].IndexOf(':') + 1));
 
