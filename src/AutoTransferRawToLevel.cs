@@ -178,7 +178,7 @@ public class AutoTransferRawToLevel : MonoBehaviour {
             this.Position[index2, 0] = '#';
             this.Position[index2, 1] = '#';
           }
-          bool flag = false;
+          bool letterFound = false;
           for (int index2 = 65; index2 < 65 + this.CurrentLevelData.Length - 1; ++index2) {
             for (int index3 = 0; index3 < this.RawData.Length; ++index3) {
               if (this.RawData[index3] == index2) {
@@ -202,10 +202,10 @@ public class AutoTransferRawToLevel : MonoBehaviour {
                     this.Position[tempPosition2, 0] = 'D';
                   }
                 }
-                flag = true;
+                letterFound = true;
               }
             }
-            if (!flag)
+            if (!letterFound)
               break;
           }
           this.LevelData = new char[this.CurrentLevelData.Length];
@@ -318,12 +318,12 @@ public class AutoTransferRawToLevel : MonoBehaviour {
           }
           for (int index2 = 0; index2 < this.LevelData.Length; ++index2) {
             if (this.LevelData[index2] == '#') {
-              bool flag2 = false;
+              bool isSelectedBlank = false;
               for (int index3 = 0; index3 < blankNumbers; ++index3) {
                 if (selectedBlank[index3] == index2)
-                  flag2 = true;
+                  isSelectedBlank = true;
               }
-              if (!flag2)
+              if (!isSelectedBlank)
                 this.LevelData[index2] = 'B';
             }
           }
@@ -360,8 +360,6 @@ public class AutoTransferRawToLevel : MonoBehaviour {
     private bool NoMoveRecord(int checkNumber) {
         this.AutoSolvingData = this.SliderLevelSolution.Substring(0, this.SliderLevelSolution.Length - 1).Split(',');
         for (int index = this.AutoSolvingData.Length - 1; index > -1; --index) {
-            string autoSolvingData = this.AutoSolvingData[index];
-
             int ManualSelectBlank = int.Parse(AutoSolvingData[index].Substring(0, AutoSolvingData[index].IndexOf(':')));
             int ManualSelectItem = int.Parse(AutoSolvingData[index].Substring(AutoSolvingData[index].IndexOf(':') + 1));
             if(checkNumber == ManualSelectBlank || checkNumber == ManualSelectItem)
@@ -382,7 +380,6 @@ public class AutoTransferRawToLevel : MonoBehaviour {
         yield return new WaitForSeconds(0.2f);
         int index = this.AutoSolvingData.Length - 1;
         while (index > -1) {
-            string slidemove = this.AutoSolvingData[index];
             int ManualSelectBlank = int.Parse(this.AutoSolvingData[index].Substring(0, this.AutoSolvingData[index].IndexOf(':')));
             int ManualSelectItem = int.Parse(this.AutoSolvingData[index].Substring(this.AutoSolvingData[index].IndexOf(':') + 1));
             char moveDirection = 'L';

@@ -185,7 +185,7 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
                 Position[i1, 0] = '#';
                 Position[i1, 1] = '#';
             }
-            bool loopStop = false;
+            bool letterFound = false;
             for (int j = 'A'; j < 'P'; j++) {
                 for (int i1 = 0; i1 < RawData.Length; i1++) {
                     if (RawData[i1] == j) {
@@ -216,10 +216,10 @@ public class AutoTransferRawToLevel_ChangeFixed : MonoBehaviour {
                                 Position[tempPosition2, 0] = 'D';
                             }
                         }
-                        loopStop = true;
+                        letterFound = true;
                     }
                 }
-                if (!loopStop) {
+                if (!letterFound) {
                     break;
                 }
             }

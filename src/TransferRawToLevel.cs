@@ -163,7 +163,7 @@ public class TransferRawToLevel : MonoBehaviour {
 			Position [i, 1] = '#';
 		}
 
-		bool loopStop = false;
+		bool letterFound = false;
 		for (int Component = 65; Component < 65+CurrentLevelData.Length-1; Component++) {
 			
 			for (int a = 0; a < RawData.Length; a++) {
@@ -201,14 +201,14 @@ public class TransferRawToLevel : MonoBehaviour {
 
 					}	
 
-					loopStop = true;
+					letterFound = true;
 				}
 
 
 
 
 			}
-			if(loopStop == false) {
+			if(letterFound == false) {
 				break;	
 			}
 
@@ -317,15 +317,15 @@ public class TransferRawToLevel : MonoBehaviour {
 		for (int i = 0; i < LevelData.Length; i++) {
 			
 			if (LevelData[i]=='#') {
-				bool isChosenBlank = false;
+				bool isSelectedBlank = false;
 				for (int j = 0; j < blankNumbers; j++) {
 					
 					if (blankPosition [j] == i) {
-						isChosenBlank = true;
+						isSelectedBlank = true;
 					}
 				}
 
-				if (isChosenBlank == false) {
+				if (isSelectedBlank == false) {
 					LevelData [i] = 'B';
 				}
 
