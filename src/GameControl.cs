@@ -672,7 +672,6 @@ public class GameControl : MonoBehaviour {
 		LineRenderer lineRenderer = LineObject.GetComponent<LineRenderer>();
 
 		lineRenderer.numPositions = CurrentLevelDots;
-		char[] charArray = CurrentLevelData.ToCharArray();
 
 		for (int i=0; i< CurrentLevelDots; i++)
 		{

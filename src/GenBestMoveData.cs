@@ -34,7 +34,6 @@ public class GenBestMoveData : MonoBehaviour
         {
             TextAsset mytxtData = Resources.Load(mystring) as TextAsset;
             leveldatabyline = mytxtData.text.Split('\n');
-            string oldLevelData = string.Empty;
             // i steps by five through 80 records (offsets 0 to 395) and reads line i + 1, so every
             // file must have at least 397 lines after splitting on '\n'.
             for (int i = 0; i < 400; i += 5)

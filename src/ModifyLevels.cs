@@ -49,7 +49,6 @@ public class ModifyLevels : MonoBehaviour
         string levelfilename = "FlowRaceLevels9x9";
         TextAsset mytxtData = Resources.Load(levelfilename) as TextAsset;
         leveldatabyline = mytxtData.text.Split('\n');
-        string oldLevelData = string.Empty;
         // Collects counts for levels 1 to 120 in order.
         for (int i = 1; i < 121; i++)
         {
