@@ -486,84 +486,84 @@ public class AutoTransferRawToLevel : MonoBehaviour {
                     case "B":
                         break;
                     case "u":
-                        GameObject gameObject1 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_u, position, this.transform.rotation);
-                        gameObject1.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_u = Instantiate(this.Hint_u, position, this.transform.rotation);
+                        hint_u.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "d":
-                        GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_d, position, this.transform.rotation);
-                        gameObject2.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_d = Instantiate(this.Hint_d, position, this.transform.rotation);
+                        hint_d.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "l":
-                        GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_l, position, this.transform.rotation);
-                        gameObject3.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_l = Instantiate(this.Hint_l, position, this.transform.rotation);
+                        hint_l.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "r":
-                        GameObject gameObject4 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_r, position, this.transform.rotation);
-                        gameObject4.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_r = Instantiate(this.Hint_r, position, this.transform.rotation);
+                        hint_r.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "U":
-                        GameObject gameObject5 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_U, position, this.transform.rotation);
-                        gameObject5.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_U = Instantiate(this.Hint_U, position, this.transform.rotation);
+                        hint_U.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "D":
-                        GameObject gameObject6 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_D, position, this.transform.rotation);
-                        gameObject6.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_D = Instantiate(this.Hint_D, position, this.transform.rotation);
+                        hint_D.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "L":
-                        GameObject gameObject7 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_L, position, this.transform.rotation);
-                        gameObject7.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_L = Instantiate(this.Hint_L, position, this.transform.rotation);
+                        hint_L.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "R":
-                        GameObject gameObject8 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_R, position, this.transform.rotation);
-                        gameObject8.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_R = Instantiate(this.Hint_R, position, this.transform.rotation);
+                        hint_R.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "h":
-                        GameObject gameObject9 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_h, position, this.transform.rotation);
-                        gameObject9.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_h = Instantiate(this.Hint_h, position, this.transform.rotation);
+                        hint_h.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "v":
-                        GameObject gameObject10 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_v, position, this.transform.rotation);
-                        gameObject10.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_v = Instantiate(this.Hint_v, position, this.transform.rotation);
+                        hint_v.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "w":
-                        GameObject gameObject11 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_w, position, this.transform.rotation);
-                        gameObject11.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_w = Instantiate(this.Hint_w, position, this.transform.rotation);
+                        hint_w.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "x":
-                        GameObject gameObject12 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_x, position, this.transform.rotation);
-                        gameObject12.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_x = Instantiate(this.Hint_x, position, this.transform.rotation);
+                        hint_x.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "y":
-                        GameObject gameObject13 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_y, position, this.transform.rotation);
-                        gameObject13.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_y = Instantiate(this.Hint_y, position, this.transform.rotation);
+                        hint_y.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "z":
-                        GameObject gameObject14 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_z, position, this.transform.rotation);
-                        gameObject14.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_z = Instantiate(this.Hint_z, position, this.transform.rotation);
+                        hint_z.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "H":
-                        GameObject gameObject15 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_H, position, this.transform.rotation);
-                        gameObject15.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_H = Instantiate(this.Hint_H, position, this.transform.rotation);
+                        hint_H.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "V":
-                        GameObject gameObject16 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_V, position, this.transform.rotation);
-                        gameObject16.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_V = Instantiate(this.Hint_V, position, this.transform.rotation);
+                        hint_V.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "W":
-                        GameObject gameObject17 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_W, position, this.transform.rotation);
-                        gameObject17.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_W = Instantiate(this.Hint_W, position, this.transform.rotation);
+                        hint_W.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "X":
-                        GameObject gameObject18 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_X, position, this.transform.rotation);
-                        gameObject18.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_X = Instantiate(this.Hint_X, position, this.transform.rotation);
+                        hint_X.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "Y":
-                        GameObject gameObject19 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_Y, position, this.transform.rotation);
-                        gameObject19.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_Y = Instantiate(this.Hint_Y, position, this.transform.rotation);
+                        hint_Y.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                     case "Z":
-                        GameObject gameObject20 = UnityEngine.Object.Instantiate<GameObject>(this.Hint_Z, position, this.transform.rotation);
-                        gameObject20.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
+                        GameObject hint_Z = Instantiate(this.Hint_Z, position, this.transform.rotation);
+                        hint_Z.name = "Hint" + this.SquareCount + "_" + index1 + "_" + index2;
                         break;
                 }
                 this.SquareCount = this.SquareCount + 1;
@@ -851,98 +851,98 @@ public class AutoTransferRawToLevel : MonoBehaviour {
       Debug.Log("Start Y:" + this.StartPositionY);
       for (int index1 = 0; index1 < this.currentLeveldatabyline.Length; ++index1) {
         for (int index2 = 0; index2 < this.currentLeveldatabyline[index1].Length; ++index2) {
-          Vector3 position1 = new Vector3(this.StartPositionX + index2, this.StartPositionY - index1, -3f);
-          Vector3 position2 = new Vector3(this.StartPositionX + index2, this.StartPositionY - index1, -1f);
-          GameObject gameObject1 = UnityEngine.Object.Instantiate<GameObject>(this.Square, position2, this.transform.rotation);
-          gameObject1.name = "S" + this.SquareCount;
+          Vector3 tempPosition = new Vector3(this.StartPositionX + index2, this.StartPositionY - index1, -3f);
+          Vector3 tempPosition1 = new Vector3(this.StartPositionX + index2, this.StartPositionY - index1, -1f);
+          GameObject square = Instantiate(this.Square, tempPosition1, this.transform.rotation);
+          square.name = "S" + this.SquareCount;
           switch (this.currentLeveldatabyline[index1].Substring(index2, 1)) {
             case "#":
               break;
             case "b":
               break;
             case "u":
-              GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.Component_u, position1, this.transform.rotation);
-              gameObject2.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_u = Instantiate(this.Component_u, tempPosition, this.transform.rotation);
+              component_u.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "d":
-              GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(this.Component_d, position1, this.transform.rotation);
-              gameObject3.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_d = Instantiate(this.Component_d, tempPosition, this.transform.rotation);
+              component_d.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "l":
-              GameObject gameObject4 = UnityEngine.Object.Instantiate<GameObject>(this.Component_l, position1, this.transform.rotation);
-              gameObject4.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_l = Instantiate(this.Component_l, tempPosition, this.transform.rotation);
+              component_l.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "r":
-              GameObject gameObject5 = UnityEngine.Object.Instantiate<GameObject>(this.Component_r, position1, this.transform.rotation);
-              gameObject5.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_r = Instantiate(this.Component_r, tempPosition, this.transform.rotation);
+              component_r.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "U":
-              GameObject gameObject6 = UnityEngine.Object.Instantiate<GameObject>(this.Component_U, position1, this.transform.rotation);
-              gameObject6.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_U = Instantiate(this.Component_U, tempPosition, this.transform.rotation);
+              component_U.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "D":
-              GameObject gameObject7 = UnityEngine.Object.Instantiate<GameObject>(this.Component_D, position1, this.transform.rotation);
-              gameObject7.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_D = Instantiate(this.Component_D, tempPosition, this.transform.rotation);
+              component_D.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "L":
-              GameObject gameObject8 = UnityEngine.Object.Instantiate<GameObject>(this.Component_L, position1, this.transform.rotation);
-              gameObject8.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_L = Instantiate(this.Component_L, tempPosition, this.transform.rotation);
+              component_L.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "R":
-              GameObject gameObject9 = UnityEngine.Object.Instantiate<GameObject>(this.Component_R, position1, this.transform.rotation);
-              gameObject9.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_R = Instantiate(this.Component_R, tempPosition, this.transform.rotation);
+              component_R.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "B":
-              GameObject gameObject10 = UnityEngine.Object.Instantiate<GameObject>(this.Component_B, position1, this.transform.rotation);
-              gameObject10.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_B = Instantiate(this.Component_B, tempPosition, this.transform.rotation);
+              component_B.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "h":
-              GameObject gameObject11 = UnityEngine.Object.Instantiate<GameObject>(this.Component_h, position1, this.transform.rotation);
-              gameObject11.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_h = Instantiate(this.Component_h, tempPosition, this.transform.rotation);
+              component_h.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "v":
-              GameObject gameObject12 = UnityEngine.Object.Instantiate<GameObject>(this.Component_v, position1, this.transform.rotation);
-              gameObject12.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_v = Instantiate(this.Component_v, tempPosition, this.transform.rotation);
+              component_v.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "w":
-              GameObject gameObject13 = UnityEngine.Object.Instantiate<GameObject>(this.Component_w, position1, this.transform.rotation);
-              gameObject13.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_w = Instantiate(this.Component_w, tempPosition, this.transform.rotation);
+              component_w.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "x":
-              GameObject gameObject14 = UnityEngine.Object.Instantiate<GameObject>(this.Component_x, position1, this.transform.rotation);
-              gameObject14.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_x = Instantiate(this.Component_x, tempPosition, this.transform.rotation);
+              component_x.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "y":
-              GameObject gameObject15 = UnityEngine.Object.Instantiate<GameObject>(this.Component_y, position1, this.transform.rotation);
-              gameObject15.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_y = Instantiate(this.Component_y, tempPosition, this.transform.rotation);
+              component_y.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "z":
-              GameObject gameObject16 = UnityEngine.Object.Instantiate<GameObject>(this.Component_z, position1, this.transform.rotation);
-              gameObject16.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_z = Instantiate(this.Component_z, tempPosition, this.transform.rotation);
+              component_z.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "H":
-              GameObject gameObject17 = UnityEngine.Object.Instantiate<GameObject>(this.Component_H, position1, this.transform.rotation);
-              gameObject17.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_H = Instantiate(this.Component_H, tempPosition, this.transform.rotation);
+              component_H.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "V":
-              GameObject gameObject18 = UnityEngine.Object.Instantiate<GameObject>(this.Component_V, position1, this.transform.rotation);
-              gameObject18.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_V = Instantiate(this.Component_V, tempPosition, this.transform.rotation);
+              component_V.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "W":
-              GameObject gameObject19 = UnityEngine.Object.Instantiate<GameObject>(this.Component_W, position1, this.transform.rotation);
-              gameObject19.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_W = Instantiate(this.Component_W, tempPosition, this.transform.rotation);
+              component_W.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "X":
-              GameObject gameObject20 = UnityEngine.Object.Instantiate<GameObject>(this.Component_X, position1, this.transform.rotation);
-              gameObject20.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_X = Instantiate(this.Component_X, tempPosition, this.transform.rotation);
+              component_X.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "Y":
-              GameObject gameObject21 = UnityEngine.Object.Instantiate<GameObject>(this.Component_Y, position1, this.transform.rotation);
-              gameObject21.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_Y = Instantiate(this.Component_Y, tempPosition, this.transform.rotation);
+              component_Y.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
             case "Z":
-              GameObject gameObject22 = UnityEngine.Object.Instantiate<GameObject>(this.Component_Z, position1, this.transform.rotation);
-              gameObject22.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
+              GameObject component_Z = Instantiate(this.Component_Z, tempPosition, this.transform.rotation);
+              component_Z.name = "Component" + this.SquareCount + "_" + index1 + "_" + index2;
               break;
           }
           this.SquareCount = this.SquareCount + 1;
