@@ -120,9 +120,6 @@ public class AutoTransferRawToLevel : MonoBehaviour {
     public int LevelCount = 1;
     public char[] LevelData;
 
-    public AutoTransferRawToLevel() {
-    }
-
     private void ResetData() {
     }
 
