@@ -139,7 +139,7 @@ public class SelectLevelbyRule : MonoBehaviour {
             }
         }
 
-        return r0 + r1 + r2 + r3 + r4 + r5; ;
+        return r0 + r1 + r2 + r3 + r4 + r5;
     }
     /// <summary>
     /// Works like GetXRange but groups cells by row (i / Dimension), giving the number of rows that
@@ -187,7 +187,7 @@ public class SelectLevelbyRule : MonoBehaviour {
             }
         }
 
-        return r0 + r1 + r2 + r3 + r4 + r5; ;
+        return r0 + r1 + r2 + r3 + r4 + r5;
     }
     /// <summary>
     /// Logs the board one row per line, top row first.
